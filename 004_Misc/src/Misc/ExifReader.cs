@@ -191,6 +191,7 @@ namespace Misc
 						// Whole MB, capped at 20. For example, 3.7 becomes 3 and 25.0 becomes 20.
 						item.m_nData1 = (fImgSize<20)? (int)Math.Floor(fImgSize) : 20;
 						item.m_nData2 = 1;
+						item.m_nTagID = index;
 						this.dataItems.Add( item );
 					}break;
 					case (int)ExifPropertyTagId.FldImgMpix:

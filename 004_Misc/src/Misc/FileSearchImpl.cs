@@ -30,7 +30,7 @@ namespace Misc
 		/// </summary>
 		public void processFolderImpl(string sFolder, string[] sFSearchTempl, bool bRecurce)
 		{
-            string sCurPath = sFolder.TrimEnd('\\')+'\\';
+            string sCurPath = sFolder.TrimEnd('\\')+Path.DirectorySeparatorChar;
 
 			// process file
 			for (int i=0; i<sFSearchTempl.Length; i++)

@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+// The forms share one UI thread's state under Mono, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// The EXIF values of a test image; a null or zero value is left out of the file.
+	/// </summary>
+	public class ExifData
+	{
+		public string Model;
+		public int Iso;
+		public int ExposureNum, ExposureDen;
+		public int FNumberNum, FNumberDen;
+		public int FocalNum, FocalDen;
+		public int Flash = -1;
+		public int Metering = -1;
+		public string DateOrig;
+		public string Comment;
+	}
+
+	public static class TestUtil
+	{
+		/// <summary>
+		/// The folder of the parts' assemblies, where they keep their files.
+		/// </summary>
+		public static string BinDir
+		{
+			get { return Path.GetDirectoryName(typeof(Misc.Utils).Assembly.Location); }
+		}
+
+		public static string NewTempDir()
+		{
+			string sDir = Path.Combine(Path.GetTempPath(), "pt-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(sDir);
+			return sDir;
+		}
+
+		/// <summary>
+		/// Writes a JPEG of the given size, filled with a colour, with an APP1 EXIF segment of
+		/// the given values.
+		/// </summary>
+		public static void WriteJpeg(string sPath, int nWidth, int nHeight, ExifData exif, Color? cFill = null)
+		{
+			byte[] jpeg;
+			using (Bitmap bmp = new Bitmap(nWidth, nHeight))
+			{
+				using (Graphics g = Graphics.FromImage(bmp))
+					g.Clear(cFill ?? Color.SteelBlue);
+				using (MemoryStream ms = new MemoryStream())
+				{
+					bmp.Save(ms, ImageFormat.Jpeg);
+					jpeg = ms.ToArray();
+				}
+			}
+			using (FileStream fs = File.Create(sPath))
+			{
+				fs.Write(jpeg, 0, 2);
+				if (exif != null)
+				{
+					byte[] tiff = BuildTiff(exif);
+					int nLen = tiff.Length + 8;
+					fs.Write(new byte[] { 0xFF, 0xE1, (byte)(nLen >> 8), (byte)nLen }, 0, 4);
+					fs.Write(Encoding.ASCII.GetBytes("Exif\0\0"), 0, 6);
+					fs.Write(tiff, 0, tiff.Length);
+				}
+				fs.Write(jpeg, 2, jpeg.Length - 2);
+			}
+		}
+
+		private class Entry
+		{
+			public ushort Tag, Type;
+			public int Count;
+			public byte[] Data;
+		}
+
+		private static byte[] BuildTiff(ExifData e)
+		{
+			List<Entry> ifd0 = new List<Entry>();
+			List<Entry> sub = new List<Entry>();
+			if (e.Model != null) ifd0.Add(Ascii(0x0110, e.Model));
+			if (e.ExposureDen != 0) sub.Add(Rational(0x829A, e.ExposureNum, e.ExposureDen));
+			if (e.FNumberDen != 0) sub.Add(Rational(0x829D, e.FNumberNum, e.FNumberDen));
+			if (e.Iso != 0) sub.Add(Short(0x8827, e.Iso));
+			if (e.DateOrig != null) sub.Add(Ascii(0x9003, e.DateOrig));
+			if (e.Metering >= 0) sub.Add(Short(0x9207, e.Metering));
+			if (e.Flash >= 0) sub.Add(Short(0x9209, e.Flash));
+			if (e.FocalDen != 0) sub.Add(Rational(0x920A, e.FocalNum, e.FocalDen));
+			if (e.Comment != null)
+			{
+				byte[] text = Encoding.ASCII.GetBytes(e.Comment);
+				byte[] data = new byte[8 + text.Length];
+				Encoding.ASCII.GetBytes("ASCII").CopyTo(data, 0);
+				text.CopyTo(data, 8);
+				sub.Add(new Entry { Tag = 0x9286, Type = 7, Count = data.Length, Data = data });
+			}
+			// IFD0 points at the EXIF sub-IFD, which follows it.
+			Entry ptr = new Entry { Tag = 0x8769, Type = 4, Count = 1, Data = new byte[4] };
+			ifd0.Add(ptr);
+
+			int nIfd0Size = 2 + 12 * ifd0.Count + 4 + DataSize(ifd0);
+			BitConverter.GetBytes(8 + nIfd0Size).CopyTo(ptr.Data, 0);
+
+			MemoryStream ms = new MemoryStream();
+			ms.Write(new byte[] { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 }, 0, 8);
+			WriteIfd(ms, ifd0);
+			WriteIfd(ms, sub);
+			return ms.ToArray();
+		}
+
+		private static int DataSize(List<Entry> entries)
+		{
+			int n = 0;
+			foreach (Entry en in entries)
+				if (en.Data.Length > 4)
+					n += (en.Data.Length + 1) & ~1;
+			return n;
+		}
+
+		private static void WriteIfd(MemoryStream ms, List<Entry> entries)
+		{
+			int nStart = (int)ms.Length;
+			int nData = nStart + 2 + 12 * entries.Count + 4;
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write((ushort)entries.Count);
+			List<byte[]> extra = new List<byte[]>();
+			foreach (Entry en in entries)
+			{
+				w.Write(en.Tag);
+				w.Write(en.Type);
+				w.Write(en.Count);
+				if (en.Data.Length <= 4)
+				{
+					byte[] v = new byte[4];
+					en.Data.CopyTo(v, 0);
+					w.Write(v);
+				}
+				else
+				{
+					w.Write(nData);
+					nData += (en.Data.Length + 1) & ~1;
+					extra.Add(en.Data);
+				}
+			}
+			w.Write(0);
+			foreach (byte[] d in extra)
+			{
+				w.Write(d);
+				if ((d.Length & 1) != 0)
+					w.Write((byte)0);
+			}
+			w.Flush();
+		}
+
+		private static Entry Ascii(ushort tag, string s)
+		{
+			byte[] d = Encoding.ASCII.GetBytes(s + "\0");
+			return new Entry { Tag = tag, Type = 2, Count = d.Length, Data = d };
+		}
+
+		private static Entry Short(ushort tag, int v)
+		{
+			return new Entry { Tag = tag, Type = 3, Count = 1, Data = BitConverter.GetBytes((ushort)v) };
+		}
+
+		private static Entry Rational(ushort tag, int num, int den)
+		{
+			byte[] d = new byte[8];
+			BitConverter.GetBytes(num).CopyTo(d, 0);
+			BitConverter.GetBytes(den).CopyTo(d, 4);
+			return new Entry { Tag = tag, Type = 5, Count = 1, Data = d };
+		}
+
+		/// <summary>
+		/// Runs the action and answers each modal window that it opens: the window's title and
+		/// the texts of its labels are recorded, then the button with the text sButton is
+		/// clicked, or the window is closed when it has none.
+		/// </summary>
+		public static List<string> AnswerDialogs(Action action, string sButton = "OK", Func<Form, bool> fAnswer = null)
+		{
+			List<string> shown = new List<string>();
+			HashSet<Form> handled = new HashSet<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				{
+					if (!f.Modal || !f.Visible || handled.Contains(f))
+						continue;
+					handled.Add(f);
+					shown.Add(f.Text + ": " + LabelText(f));
+					if (fAnswer != null && fAnswer(f))
+						continue;
+					Button b = FindButton(f, sButton);
+					if (b != null)
+						b.PerformClick();
+					else
+						f.Close();
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return shown;
+		}
+
+		private static IEnumerable<Form> Cast(this FormCollection forms)
+		{
+			foreach (Form f in forms)
+				yield return f;
+		}
+
+		private static string LabelText(Control c)
+		{
+			string s = "";
+			foreach (Control child in c.Controls)
+			{
+				if (child is Label)
+					s += child.Text;
+				s += LabelText(child);
+			}
+			return s;
+		}
+
+		public static Button FindButton(Control c, string sText)
+		{
+			foreach (Control child in c.Controls)
+			{
+				if (child is Button && child.Text == sText)
+					return (Button)child;
+				Button b = FindButton(child, sText);
+				if (b != null)
+					return b;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// A private field of a form, as its designer named it.
+		/// </summary>
+		public static T Field<T>(object o, string sName)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (fi != null)
+					return (T)fi.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, sName);
+		}
+
+		/// <summary>
+		/// Calls a private method of a form, such as a designer-wired handler.
+		/// </summary>
+		public static object Call(object o, string sName, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo mi = t.GetMethod(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+				if (mi != null)
+					return mi.Invoke(o, args);
+			}
+			throw new MissingMethodException(o.GetType().Name, sName);
+		}
+
+		/// <summary>
+		/// Lets the UI thread handle what is waiting, such as Invoke calls from a worker.
+		/// </summary>
+		public static void Pump(int nMs = 0)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(nMs);
+			do
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			} while (DateTime.Now < end);
+		}
+	}
+}
