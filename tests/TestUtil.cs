@@ -183,32 +183,46 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Runs the action and answers each modal window that it opens: the window's title and
-		/// the texts of its labels are recorded, then the button with the text sButton is
-		/// clicked, or the window is closed when it has none.
+		/// Runs the action and answers each modal window that it opens. Each time a window comes
+		/// on top, fAnswer is asked first; when it gives false, the button with the text sButton
+		/// is clicked, or the window is closed when it has none. The titles and label texts of
+		/// the windows are given back, each window once.
 		/// </summary>
 		public static List<string> AnswerDialogs(Action action, string sButton = "OK", Func<Form, bool> fAnswer = null)
 		{
 			List<string> shown = new List<string>();
-			HashSet<Form> handled = new HashSet<Form>();
+			HashSet<Form> seen = new HashSet<Form>();
+			Form lastTop = null;
+			DateTime since = DateTime.Now;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				Form top = null;
+				foreach (Form f in Application.OpenForms.Cast())
+					if (f.Modal && f.Visible)
+						top = f;
+				if (top == null || top == lastTop)
 				{
-					if (!f.Modal || !f.Visible || handled.Contains(f))
-						continue;
-					handled.Add(f);
-					shown.Add(f.Text + ": " + LabelText(f));
-					if (fAnswer != null && fAnswer(f))
-						continue;
-					Button b = FindButton(f, sButton);
+					// A window that stays on top for long is closed, so a test can't hang.
+					if (top != null && (DateTime.Now - since).TotalSeconds > 10)
+						top.Close();
+					return;
+				}
+				lastTop = top;
+				since = DateTime.Now;
+				if (seen.Add(top))
+					shown.Add(top.Text + ": " + LabelText(top));
+				top.BeginInvoke((MethodInvoker)delegate
+				{
+					if (fAnswer != null && fAnswer(top))
+						return;
+					Button b = FindButton(top, sButton);
 					if (b != null)
 						b.PerformClick();
 					else
-						f.Close();
-				}
+						top.Close();
+				});
 			};
 			timer.Start();
 			try

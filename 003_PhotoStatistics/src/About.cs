@@ -5,7 +5,7 @@ namespace PhotoStatistics
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Diagnostics;
-	using PhotoStatistics.Misc;
+	using Misc;
 	using Stimulsoft.Controls;
 
 

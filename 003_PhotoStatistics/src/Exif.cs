@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.Drawing;
-using PhotoStatistics.Misc;
+using Misc;
 
 namespace PhotoStatistics
 {
@@ -258,6 +258,8 @@ namespace PhotoStatistics
 		{
 			dataItems.Clear(); // чистим список
 			isLoaded = false;
+			// the camera table may have been edited since the last scan
+			cameraFocalsDB.Load();
 		}
 
 		/// <summary>

@@ -99,9 +99,9 @@ namespace PhotoStatistics
 
             photoUtilsImpl = new PhotoUtils();
 
-            z1.GraphPane.Title = "Data not loaded";
-            z1.GraphPane.XAxis.Title = "";
-            z1.GraphPane.YAxis.Title = "";
+            z1.GraphPane.Title.Text = "Data not loaded";
+            z1.GraphPane.XAxis.Title.Text = "";
+            z1.GraphPane.YAxis.Title.Text = "";
 
             folderBrowser1 = new Misc.Windows.Forms.ShellFolderBrowser();
 
@@ -606,31 +606,31 @@ namespace PhotoStatistics
 		{
 			z1.IsShowPointValues = true;
 
-			z1.GraphPane.Title = "";
-			z1.GraphPane.XAxis.Title = "Images count";
-			z1.GraphPane.YAxis.Title = "Shutter";
+			z1.GraphPane.Title.Text = "";
+			z1.GraphPane.XAxis.Title.Text = "Images count";
+			z1.GraphPane.YAxis.Title.Text = "Shutter";
 
-			z1.GraphPane.AxisFill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
+			z1.GraphPane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
 			z1.GraphPane.XAxis.Type = z1.GraphPane.YAxis.Type = AxisType.Linear;
 			// Create bars (doesn't actually need to use the curve object)
-			z1.GraphPane.BarBase = BarBase.X;
+			z1.GraphPane.BarSettings.Base = BarBase.X;
 			// make sure ticks between tags - first one belongs to palce in string
-			z1.GraphPane.YAxis.IsTicsBetweenLabels = false;
+			z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = false;
 			// show context menu
 			z1.IsShowContextMenu = true;
 
             // clear and out graph - label for position item of series
             zBar.Clear();
-            zBar.Label = "";
+            zBar.Label.Text = "";
 			// here we build graph for each class - available by stat option
 			switch(s_type)
 			{
 				case "Megapixel":
 				{
-					z1.GraphPane.Title = "Image number of pixels";
-					z1.GraphPane.XAxis.Title = "Megapixel";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "Megapixel";
+					z1.GraphPane.Title.Text = "Image number of pixels";
+					z1.GraphPane.XAxis.Title.Text = "Megapixel";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "Megapixel";
 
 					// collect data here
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.FldImgMpix);
@@ -655,21 +655,21 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.MinGrace = 0.0;
+					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
 				}break;
 
 				case "ISO":
 				{
-					z1.GraphPane.Title = "ISO";
-					z1.GraphPane.XAxis.Title = "ISO";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "ISO";
+					z1.GraphPane.Title.Text = "ISO";
+					z1.GraphPane.XAxis.Title.Text = "ISO";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "ISO";
 
 					// Horizontal bars: counts run along X and categories along Y, so px holds
 					// counts in this branch and the other text-axis branches.
-					z1.GraphPane.BarBase = BarBase.Y;
-					z1.GraphPane.YAxis.IsTicsBetweenLabels = true;
+					z1.GraphPane.BarSettings.Base = BarBase.Y;
+					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifISOSpeed);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -690,18 +690,18 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Min = 0.0;		// the min Y axis value
+					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
                     z1.GraphPane.YAxis.Type = AxisType.Text;
-                    z1.GraphPane.YAxis.TextLabels = pl;
+                    z1.GraphPane.YAxis.Scale.TextLabels = pl;
                     z1.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Image size":
 				{
-					z1.GraphPane.Title = "Image size";
-					z1.GraphPane.XAxis.Title = "Size, Mb";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "Image size";
+					z1.GraphPane.Title.Text = "Image size";
+					z1.GraphPane.XAxis.Title.Text = "Size, Mb";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "Image size";
 
 					// collect data here
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.FldImgSize);
@@ -725,19 +725,19 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.MinGrace = 0.0;
+					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
 				}break;
 
 				case "Camera":
 				{
-					z1.GraphPane.Title = "Camera model";
-					z1.GraphPane.XAxis.Title = "Count";
-					z1.GraphPane.YAxis.Title = "Camera";
-                    zBar.Label = "Camera";
+					z1.GraphPane.Title.Text = "Camera model";
+					z1.GraphPane.XAxis.Title.Text = "Count";
+					z1.GraphPane.YAxis.Title.Text = "Camera";
+                    zBar.Label.Text = "Camera";
 
-					z1.GraphPane.BarBase = BarBase.Y;
-					z1.GraphPane.YAxis.IsTicsBetweenLabels = true;
+					z1.GraphPane.BarSettings.Base = BarBase.Y;
+					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifModel);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -756,19 +756,19 @@ namespace PhotoStatistics
 							zBar.AddPoint(px[iLoop], py[iLoop]);
 						}
 					}
-					z1.GraphPane.YAxis.Min = 0.0;		// the min Y axis value
+					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
 					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.TextLabels = pl;
+					z1.GraphPane.YAxis.Scale.TextLabels = pl;
                     z1.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Aperture":
 				{
-					z1.GraphPane.Title = "Aperture (F number)";
-					z1.GraphPane.XAxis.Title = "F";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "F";
+					z1.GraphPane.Title.Text = "Aperture (F number)";
+					z1.GraphPane.XAxis.Title.Text = "F";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "F";
 
 					// collect data here
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifAperture);
@@ -791,20 +791,20 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.MinGrace = 0.0;
+					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
 
 				}break;
 
 				case "Exposure":
 				{
-					z1.GraphPane.Title = "Exposure";
-					z1.GraphPane.XAxis.Title = "Exposure";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "Exposure";
+					z1.GraphPane.Title.Text = "Exposure";
+					z1.GraphPane.XAxis.Title.Text = "Exposure";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "Exposure";
 
-					z1.GraphPane.BarBase = BarBase.Y;
-					z1.GraphPane.YAxis.IsTicsBetweenLabels = true;
+					z1.GraphPane.BarSettings.Base = BarBase.Y;
+					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifExposureTime);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -825,20 +825,20 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Min = 0.0;		// the min Y axis value
+					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
 					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.TextLabels = pl;
+					z1.GraphPane.YAxis.Scale.TextLabels = pl;
 					z1.GraphPane.XAxis.Type = AxisType.Linear;
 
 				}break;
 
 				case "Focal length":
 				{
-					z1.GraphPane.Title = "Focal length";
-					z1.GraphPane.XAxis.Title = "Focal length, mm";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "Focal";
+					z1.GraphPane.Title.Text = "Focal length";
+					z1.GraphPane.XAxis.Title.Text = "Focal length, mm";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "Focal";
 
 					// collect data here
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifFocalLength);
@@ -859,23 +859,23 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.MinGrace = 0.0;
+					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
 
 				}break;
 
 				case "Metering mode":
 				{
-					z1.GraphPane.Title = "Metering mode";
-					z1.GraphPane.XAxis.Title = "Count";
-					z1.GraphPane.YAxis.Title = "Metering";
-                    zBar.Label = "Metering";
+					z1.GraphPane.Title.Text = "Metering mode";
+					z1.GraphPane.XAxis.Title.Text = "Count";
+					z1.GraphPane.YAxis.Title.Text = "Metering";
+                    zBar.Label.Text = "Metering";
 
 					string[] meteringModes = { "Unknown", "Average", "CenterWeightedAverage", "Spot", "MultiSpot", "Pattern", "Partial" };
 					string[] meteringStrings = meteringModes;
 
-					z1.GraphPane.BarBase = BarBase.Y;
-					z1.GraphPane.YAxis.IsTicsBetweenLabels = true;
+					z1.GraphPane.BarSettings.Base = BarBase.Y;
+					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifMeteringMode);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -905,25 +905,25 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Min = 0.0;		// the min Y axis value
+					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
 					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.TextLabels = pl;
+					z1.GraphPane.YAxis.Scale.TextLabels = pl;
 					z1.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Flash used":
 				{
-					z1.GraphPane.Title = "Flash used";
-					z1.GraphPane.XAxis.Title = "Flash";
-					z1.GraphPane.YAxis.Title = "Count";
-                    zBar.Label = "Flash";
+					z1.GraphPane.Title.Text = "Flash used";
+					z1.GraphPane.XAxis.Title.Text = "Flash";
+					z1.GraphPane.YAxis.Title.Text = "Count";
+                    zBar.Label.Text = "Flash";
 
 					string[] sflashes = { "Flash did not fire", "Flash fired" };
 					string[] smodes = sflashes;
 
-					z1.GraphPane.BarBase = BarBase.Y;
-					z1.GraphPane.YAxis.IsTicsBetweenLabels = true;
+					z1.GraphPane.BarSettings.Base = BarBase.Y;
+					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifFlash);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -951,10 +951,10 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Min = 0.0;		// the min Y axis value
+					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
 					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.TextLabels = pl;
+					z1.GraphPane.YAxis.Scale.TextLabels = pl;
 					z1.GraphPane.XAxis.Type = AxisType.Linear;
 
 				}break;
@@ -1117,7 +1117,7 @@ namespace PhotoStatistics
         private void buttonExportClpImg_Click(object sender, EventArgs e)
         {
             // cpy graph image to clipboard
-            System.Windows.Forms.Clipboard.SetDataObject(z1.GraphPane.Image, true);
+            System.Windows.Forms.Clipboard.SetDataObject(z1.GraphPane.GetImage(), true);
             MsgBox.ShowMessageBox(this, "Image was copied to clipboard", "Information");
 
         } // end buttonExportClpImg_Click
