@@ -193,6 +193,7 @@ namespace Tests
 			List<string> shown = new List<string>();
 			HashSet<Form> seen = new HashSet<Form>();
 			Form lastTop = null;
+			Exception failure = null;
 			DateTime since = DateTime.Now;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
@@ -215,8 +216,16 @@ namespace Tests
 					shown.Add(top.Text + ": " + LabelText(top));
 				top.BeginInvoke((MethodInvoker)delegate
 				{
-					if (fAnswer != null && fAnswer(top))
-						return;
+					try
+					{
+						if (fAnswer != null && fAnswer(top))
+							return;
+					}
+					catch (Exception e)
+					{
+						if (failure == null)
+							failure = e;
+					}
 					Button b = FindButton(top, sButton);
 					if (b != null)
 						b.PerformClick();
@@ -234,6 +243,9 @@ namespace Tests
 				timer.Stop();
 				timer.Dispose();
 			}
+			// A failed check in fAnswer fails the test.
+			if (failure != null)
+				throw new Exception("Answering a dialog failed", failure);
 			return shown;
 		}
 

@@ -71,8 +71,8 @@ namespace PhotoSearch
 
         public Form1()
 		{
-			m_fSearch = new PhotoSearch.Misc.FileSearchImpl();
-			m_SFoldersList = new PhotoSearch.Misc.FoldersList();
+			m_fSearch = new Misc.FileSearchImpl();
+			m_SFoldersList = new Misc.FoldersList();
 			m_fSearch.m_bProcessing = false;
 			m_LogicSearch = new SearchImpl();
 			m_TextSearch = new SearchTextImpl();
@@ -786,34 +786,34 @@ namespace PhotoSearch
 			sDate = "";
 
 			// read exif
-			Misc.ExifReader exif = new PhotoSearch.Misc.ExifReader();
+			Misc.ExifReader exif = new Misc.ExifReader();
 			exif.ReadExifFromFile(fName);
 			Misc.ExifReader.ExifField picWidth, picHeight;
-			picWidth = exif.GetField(Misc.ExifReader.ExifPropertyTagId.PICTURE_WIDTH);
-			picHeight = exif.GetField(Misc.ExifReader.ExifPropertyTagId.PICTURE_HEIGHT);
+			picWidth = exif.GetField(Misc.ExifReader.ExifPropertyTagId.FldImgWidth);
+			picHeight = exif.GetField(Misc.ExifReader.ExifPropertyTagId.FldImgHeight);
 			if (picWidth.IsLoaded() && picHeight.IsLoaded())
 				sRes = String.Format("{0}x{1}", picWidth.m_nData1, picHeight.m_nData1);
 
-			Misc.ExifReader.ExifField model = exif.GetField(Misc.ExifReader.ExifPropertyTagId.MODEL);
+			Misc.ExifReader.ExifField model = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ExifModel);
 			if (model.IsLoaded())
 				sCamera = model.m_sData;
 
-			Misc.ExifReader.ExifField iso = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ISO);
+			Misc.ExifReader.ExifField iso = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ExifISOSpeed);
 			if (iso.IsLoaded())
 				sISO = (iso.m_nData1 / iso.m_nData2).ToString();
 
-			Misc.ExifReader.ExifField avsteps = exif.GetField(Misc.ExifReader.ExifPropertyTagId.SHUTTER);
+			Misc.ExifReader.ExifField avsteps = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ExifAperture);
 			if (avsteps.IsLoaded())
 				sFstop = ((float)avsteps.m_nData1 / (float)avsteps.m_nData2).ToString("0.0").Replace(',', '.');
 
 			sFocal = exif.GetFocalAsString(true).Replace(',', '.');
 			sShutter  = exif.GetShutterAsString();
 		
-			Misc.ExifReader.ExifField exif_date = exif.GetField(Misc.ExifReader.ExifPropertyTagId.DATE_DTO);
+			Misc.ExifReader.ExifField exif_date = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ExifDTOrig);
 			sDate = exif.GetDateAsString();
 
 			// description
-			Misc.ExifReader.ExifField userComment = exif.GetField(Misc.ExifReader.ExifPropertyTagId.USER_COMMENT);
+			Misc.ExifReader.ExifField userComment = exif.GetField(Misc.ExifReader.ExifPropertyTagId.ExifUserComment);
 			// An empty user comment falls back to the file description.
 			if (userComment.IsLoaded() && userComment.m_sData.Length > 0)
 				sDescr = userComment.m_sData;

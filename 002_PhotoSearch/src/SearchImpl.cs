@@ -133,7 +133,7 @@ namespace PhotoSearch
 			float fExposure = 0;
             
 
-			ExifReader.ExifField famCamera = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagModel);
+			ExifReader.ExifField famCamera = er.GetField(ExifReader.ExifPropertyTagId.ExifModel);
 			if( famCamera.IsLoaded() )
 			{
 				strCamera = famCamera.m_sData;
@@ -143,7 +143,7 @@ namespace PhotoSearch
 				}
 			}
 			
-			ExifReader.ExifField famISO = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagISOSpeedRatings);
+			ExifReader.ExifField famISO = er.GetField(ExifReader.ExifPropertyTagId.ExifISOSpeed);
 			if( famISO.IsLoaded() )
 			{
 				// Integer division of the rational value; a zero denominator throws before
@@ -151,7 +151,7 @@ namespace PhotoSearch
 				n_ISO = famISO.m_nData1 / famISO.m_nData2;
 			}
 
-			ExifReader.ExifField famFnmb = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagFNumber);
+			ExifReader.ExifField famFnmb = er.GetField(ExifReader.ExifPropertyTagId.ExifAperture);
 			if( famFnmb.IsLoaded() )
 			{
 				fFnmb = ((float)(famFnmb.m_nData1)) / ((float)(famFnmb.m_nData2));
@@ -159,19 +159,19 @@ namespace PhotoSearch
 
 			fFocal = er.GetFocal();
 		
-			ExifReader.ExifField famExposTime = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagExposureTime);
+			ExifReader.ExifField famExposTime = er.GetField(ExifReader.ExifPropertyTagId.ExifExposureTime);
 			if( famExposTime.IsLoaded() )
 			{
 				fExposure = ((float)(famExposTime.m_nData1)) / ((float)(famExposTime.m_nData2));
 			}
 
-			ExifReader.ExifField famDateTime = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagExifDTOrig);
+			ExifReader.ExifField famDateTime = er.GetField(ExifReader.ExifPropertyTagId.ExifDTOrig);
 			if( famDateTime.IsLoaded() )
 			{
 				ExifReader.ExtractDateFromExifString( famDateTime.m_sData, ref n_year, ref n_month, ref n_day, ref n_hour, ref n_min );
 			}
 
-			ExifReader.ExifField famDescription = er.GetField(ExifReader.ExifPropertyTagId.PropertyTagUserComment);
+			ExifReader.ExifField famDescription = er.GetField(ExifReader.ExifPropertyTagId.ExifUserComment);
 			if( famDescription.IsLoaded() && famDescription.m_sData.Length != 0 )
 			{
 				strDesc = famDescription.m_sData;

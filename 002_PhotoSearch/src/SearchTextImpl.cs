@@ -23,13 +23,13 @@ namespace PhotoSearch
 			string searchCamera = m_sCamera;
 			string searchDesc	= m_sDescription;
 
-			ExifReader.ExifField famCamera = er.GetField( ExifReader.ExifPropertyTagId.PropertyTagModel );
+			ExifReader.ExifField famCamera = er.GetField( ExifReader.ExifPropertyTagId.ExifModel );
 			if( famCamera.IsLoaded() )
 			{
 				strCamera = famCamera.m_sData;
 			}
 
-			ExifReader.ExifField famDescription = er.GetField( ExifReader.ExifPropertyTagId.PropertyTagUserComment);
+			ExifReader.ExifField famDescription = er.GetField( ExifReader.ExifPropertyTagId.ExifUserComment);
 
 			if( famDescription.IsLoaded() && famDescription.m_sData.Length != 0 )
 			{

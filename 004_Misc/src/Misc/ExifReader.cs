@@ -148,7 +148,8 @@ namespace Misc
 											(int)ExifPropertyTagId.ExifFocalLength,
 											(int)ExifPropertyTagId.ExifMeteringMode,
 											(int)ExifPropertyTagId.ExifAperture,
-											(int)ExifPropertyTagId.ExifDTOrig	};
+											(int)ExifPropertyTagId.ExifDTOrig,
+											(int)ExifPropertyTagId.ExifUserComment	};
 
 										return ReadExifFromFile(sFileName, data_array );
 		}
