@@ -117,9 +117,9 @@ public partial class Form1 : System.Windows.Forms.Form
 			{
 				this.Cursor = Cursors.WaitCursor;
 				string strSrc = sfb.FolderPath;
-				// Any trailing backslashes are trimmed and exactly one is added back. This way
-				// "C:\" and "C:\Photos\" both produce a valid search path.
-				string fSrcPath = strSrc.TrimEnd(new Char[]{'\\'}) + @"\";
+				// Any trailing backslashes are trimmed and exactly one separator is added back.
+				// This way "C:\" and "C:\Photos\" both produce a valid search path.
+				string fSrcPath = strSrc.TrimEnd(new Char[]{'\\'}) + Path.DirectorySeparatorChar;
 				// Only files with the .jpg extension are listed, so *.jpeg files in the folder are
 				// not added.
 				string[] sFilesArr = Directory.GetFiles(fSrcPath, "*.jpg");
@@ -146,8 +146,8 @@ public partial class Form1 : System.Windows.Forms.Form
 			Misc.ExifReader exifReader = new Misc.ExifReader();
 			int[] iFields = new int[]{3, 4};
 			exifReader.ReadExifFromFile(sPathName, iFields);
-			Misc.ExifReader.ExifField field1 = exifReader.GetField(Misc.ExifReader.ExifPropertyTagId.ImageWidth);
-			Misc.ExifReader.ExifField field2 = exifReader.GetField(Misc.ExifReader.ExifPropertyTagId.ImageHeight);
+			Misc.ExifReader.ExifField field1 = exifReader.GetField(Misc.ExifReader.ExifPropertyTagId.FldImgWidth);
+			Misc.ExifReader.ExifField field2 = exifReader.GetField(Misc.ExifReader.ExifPropertyTagId.FldImgHeight);
 			if (field1.IsLoaded() && field2.IsLoaded())
 			{
 				// The size text has the form "WIDTHxHEIGHT", for example "3008x2000". Process All
@@ -710,12 +710,12 @@ public partial class Form1 : System.Windows.Forms.Form
 		this.stiTextLogoOutSize.Text = pictureData.imageData.logo.logoOrigSizeX.ToString();
 		this.stiLogoFName.Text = pictureData.imageData.logo.logoFName;
 
-		this.stiRadioLogoPosTL.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TL);
-		this.stiRadioLogoPosTC.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TC);
-		this.stiRadioLogoPosTR.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TR);
-		this.stiRadioLogoPosBL.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BL);
-		this.stiRadioLogoPosBC.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BC);
-		this.stiRadioLogoPosBR.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BR);
+		this.stiRadioLogoPosTL.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TopLeft);
+		this.stiRadioLogoPosTC.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TopCenter);
+		this.stiRadioLogoPosTR.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.TopRight);
+		this.stiRadioLogoPosBL.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BottomLeft);
+		this.stiRadioLogoPosBC.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BottomCenter);
+		this.stiRadioLogoPosBR.Checked = (pictureData.imageData.logo.logoAlign == ImagePrepareImpl.Logo.LogoAlign.BottomRight);
 	}
 
 	private void OutAdjustInfo()

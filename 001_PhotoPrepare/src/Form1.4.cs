@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using Stimulsoft.Controls;
-using FolderBrowser;
+using Misc.Windows.Forms;
 using Shareware;
 using Misc;
 using Shared;
@@ -24,16 +24,17 @@ namespace PhotoPrepare
 		{
 			public const int jpegCompressionDef = 90;
 
-			public bool bDestFolderAsSource;
+			// A first run, with no settings file yet, starts from these.
+			public bool bDestFolderAsSource = true;
 			public bool bAutoPlaceInSubfolders;
-			public bool bFixFrame;
-			public string sDestFolder;
-			public SizeF fSelFormat;
-			public GraphicsUnit nSelFormatUnits;
-			public float fDPI;
+			public bool bFixFrame = true;
+			public string sDestFolder = "";
+			public SizeF fSelFormat = new SizeF(15.2f, 10.2f);
+			public GraphicsUnit nSelFormatUnits = GraphicsUnit.Millimeter;
+			public float fDPI = 300;
 			public bool bOnlyCrop;
 			public bool bNoResize;
-			public int jpegCompression;
+			public int jpegCompression = jpegCompressionDef;
 
 			/// <summary>
 			/// The settings file sits beside the executable, so every user of that install shares
@@ -542,13 +543,13 @@ namespace PhotoPrepare
 				// Millimetre units correspond to the dialog's centimetre mode. The two switches
 				// here must stay inverse mappings of each other.
 				case GraphicsUnit.Millimeter: // cm
-					dlg.m_nCurSize = PhotoFormats.SizingMode.Centimeter;
+					dlg.m_nCurSize = PhotoFormats.SizingMode.SizeCm;
 					break;
 				case GraphicsUnit.Inch : // inches
-					dlg.m_nCurSize = PhotoFormats.SizingMode.Inch;
+					dlg.m_nCurSize = PhotoFormats.SizingMode.SizeInch;
 					break;
 				case GraphicsUnit.Pixel: // pixels
-					dlg.m_nCurSize = PhotoFormats.SizingMode.Pixel;
+					dlg.m_nCurSize = PhotoFormats.SizingMode.SizePx;
 					break;
 			}
 
@@ -563,13 +564,13 @@ namespace PhotoPrepare
 
 			switch (dlg.m_nCurSize)
 			{
-				case PhotoFormats.SizingMode.Centimeter: // cm
+				case PhotoFormats.SizingMode.SizeCm: // cm
 					pictureData.imageData.imgData.imgGUnit = GraphicsUnit.Millimeter;
 					break;
-				case PhotoFormats.SizingMode.Inch : // inches
+				case PhotoFormats.SizingMode.SizeInch : // inches
 					pictureData.imageData.imgData.imgGUnit = GraphicsUnit.Inch;
 					break;
-				case PhotoFormats.SizingMode.Pixel: // pixels
+				case PhotoFormats.SizingMode.SizePx: // pixels
 					pictureData.imageData.imgData.imgGUnit = GraphicsUnit.Pixel;
 					break;
 			}
@@ -760,6 +761,16 @@ namespace PhotoPrepare
 		private void stiToolButtonTextBR_Click(object sender, System.EventArgs e)
 		{
 			SetTextAlignment(StringAlignment.Far, StringAlignment.Far);
+		}
+
+		private void stiToolButtonRotate_Click(object sender, System.EventArgs e)
+		{
+			// The output frame turns between landscape and portrait.
+			SizeF fSize = pictureData.imageData.imgData.frameOrigSize;
+			pictureData.imageData.imgData.frameOrigSize = new SizeF(fSize.Height, fSize.Width);
+			pictureData.PrepareFrame();
+			textBoxImgSize.Text = pictureData.imageData.GetOutFormat();
+			pictureData.Invalidate();
 		}
 
 		private void stiButtonFrAlignHor_Click(object sender, System.EventArgs e)

@@ -68,6 +68,33 @@ namespace PhotoPrepare
 		#endregion
 		
 		#region	Form Initialization
+		public SelFormatWizard()
+		{
+			InitializeComponent();
+
+			// The predefined formats, under a node for each group, in the text that
+			// ParseSelectedItem reads, e.g. "15.2x10.2 cm".
+			m_FormatsList = new Shared.PhotoFormats.FormatsData();
+			m_FormatsList.Load();
+			for (int i = 0; i < m_FormatsList.GetCount(); i++)
+			{
+				Shared.PhotoFormats.FormatInfo fi = m_FormatsList.GetItem(i);
+				TreeNode groupNode = null;
+				foreach (TreeNode node in treeViewItems.Nodes)
+				{
+					if (node.Text == fi.sGroup)
+						groupNode = node;
+				}
+				if (groupNode == null)
+					groupNode = treeViewItems.Nodes.Add(fi.sGroup);
+				string sItem = fi.ToString() + " " + GetSizeStr(fi.nFormatSizing);
+				if (fi.sFormatName.Length > 0)
+					sItem += " " + fi.sFormatName;
+				groupNode.Nodes.Add(sItem);
+			}
+			treeViewItems.ExpandAll();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -464,18 +491,18 @@ namespace PhotoPrepare
 		{
 			switch(size)
 			{
-				case Shared.PhotoFormats.SizingMode.SizingCm:
+				case Shared.PhotoFormats.SizingMode.SizeCm:
 				{				
 					// The hidden labels labelCm, labelPx and labelInch hold the unit captions, so
 					// changing their Text also changes which tree item units ParseSelectedItem
 					// recognises.
 					return labelCm.Text;
 				}
-				case Shared.PhotoFormats.SizingMode.SizingPx:
+				case Shared.PhotoFormats.SizingMode.SizePx:
 				{
 					return labelPx.Text;
 				}
-				case Shared.PhotoFormats.SizingMode.SizingInch:
+				case Shared.PhotoFormats.SizingMode.SizeInch:
 				{
 					return labelInch.Text;
 				}
@@ -610,9 +637,9 @@ namespace PhotoPrepare
 				string sSizeMode = words[1].ToString();
 				Shared.PhotoFormats.SizingMode[] mode = 
 					new Shared.PhotoFormats.SizingMode[3];
-				mode[0] = Shared.PhotoFormats.SizingMode.SizingCm;
-				mode[1] = Shared.PhotoFormats.SizingMode.SizingInch;
-				mode[2] = Shared.PhotoFormats.SizingMode.SizingPx;
+				mode[0] = Shared.PhotoFormats.SizingMode.SizeCm;
+				mode[1] = Shared.PhotoFormats.SizingMode.SizeInch;
+				mode[2] = Shared.PhotoFormats.SizingMode.SizePx;
 				foreach(Shared.PhotoFormats.SizingMode md in mode)
 				{
 					if (sSizeMode == GetSizeStr(md))

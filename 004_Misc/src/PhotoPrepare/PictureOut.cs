@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Imaging;
+using System.IO;
+using ImageConvert;
 using Misc;
 
 namespace PhotoPrepare
@@ -39,6 +41,187 @@ public partial class PictureOut : System.Windows.Forms.Control
 	}
    #endregion
    
+   public PictureOut()
+      {
+      InitializeComponent();
+      SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+      imageData = new ImagePrepareImpl();
+      cRectTracker = new RectTrackerImpl();
+      isLoaded = false;
+      fZoomVal = 1.0f;
+      }
+
+   /// <summary>
+   /// Loads the image and its EXIF macros. With bFixFrame, an image of the same pixel size as
+   /// the last one keeps the frame where it was; else the frame is placed anew.
+   /// </summary>
+   public void LoadImage(string fName, bool bFixFrame)
+      {
+      Size szPrev = imageData.imgData.imgRect.Size;
+      bool bWasLoaded = IsLoaded();
+      ClearImage();
+
+      using (FileStream fs = new FileStream(fName.Replace('\\', Path.DirectorySeparatorChar), FileMode.Open, FileAccess.Read))
+      using (Image img = Image.FromStream(fs))
+         imgOrig = new Bitmap(img);
+      imageData.imgData.imgFName = fName;
+      imageData.imgData.imgRect = new Rectangle(0, 0, imgOrig.Width, imgOrig.Height);
+      imageData.imgExifFields = ImagePrepareImpl.ReadExifFields(fName);
+      isLoaded = true;
+
+      PrepareZoom(true);
+      if (bFixFrame && bWasLoaded && szPrev==imgOrig.Size)
+         PrepareFrameToDrw();
+      else
+         PrepareFrame();
+      Invalidate();
+      }
+
+   public void ClearImage()
+      {
+      isLoaded = false;
+      if (imgOrig!=null)
+         imgOrig.Dispose();
+      if (imgDrwOut!=null)
+         imgDrwOut.Dispose();
+      if (imgDrwProcessed!=null)
+         imgDrwProcessed.Dispose();
+      imgOrig = null;
+      imgDrwOut = null;
+      imgDrwProcessed = null;
+      imageData.imgData.imgFName = "";
+      imageData.imgExifFields.Clear();
+      Invalidate();
+      }
+
+   /// <summary>
+   /// Keeps the frame drawn on the screen as the frame's place on the image.
+   /// </summary>
+   public void StoreFrame()
+      {
+      if (IsLoaded()==false || imageData.imgData.bNoResize==true)
+         return;
+      Point ptLT = DrwPtToOrigPt(new Point(frameScr.Left, frameScr.Top));
+      Point ptRB = DrwPtToOrigPt(new Point(frameScr.Right, frameScr.Bottom));
+      if (imageData.imgData.bOnlyCrop==true)
+         {
+         // A crop frame keeps its size in image pixels; only its place is taken.
+         imageData.imgData.frameRect.Location = ptLT;
+         return;
+         }
+      imageData.imgData.frameRect = Rectangle.FromLTRB(ptLT.X, ptLT.Y, ptRB.X, ptRB.Y);
+      }
+
+   /// <summary>
+   /// Fits the image into the control (its larger side at 70% of the control's shorter one)
+   /// and makes the preview bitmap at that zoom; unless bForce, only when the zoom changed.
+   /// </summary>
+   public void PrepareZoom(bool bForce)
+      {
+      if (isLoaded==false || imgOrig==null)
+         return;
+      Int32 nImageSize = imageData.imgData.GetImageBiggerSize();
+      Int32 nBoxSize = Math.Min(base.ClientRectangle.Width, base.ClientRectangle.Height);
+      if (nImageSize<=0 || nBoxSize<=0)
+         return;
+      float fNewZoom = 0.7f * nBoxSize / nImageSize;
+      if (bForce==false && fNewZoom==fZoomVal && imgDrwOut!=null)
+         return;
+      fZoomVal = fNewZoom;
+
+      if (imgDrwOut!=null)
+         imgDrwOut.Dispose();
+      imgDrwOut = new Bitmap(Math.Max(1, (Int32)(imgOrig.Width*fZoomVal)), Math.Max(1, (Int32)(imgOrig.Height*fZoomVal)), PixelFormat.Format24bppRgb);
+      using (Graphics g = Graphics.FromImage(imgDrwOut))
+         g.DrawImage(imgOrig, 0, 0, imgDrwOut.Width, imgDrwOut.Height);
+      if (imgDrwProcessed!=null)
+         imgDrwProcessed.Dispose();
+      ProcessPreviewImage();
+      }
+
+   /// <summary>
+   /// Puts the frame's place on the image on the screen.
+   /// </summary>
+   public void PrepareFrameToDrw()
+      {
+      if (IsLoaded()==false)
+         return;
+      Rectangle rc = imageData.imgData.frameRect;
+      Point ptLT = OrigPtToDrwPt(new Point(rc.Left, rc.Top));
+      Point ptRB = OrigPtToDrwPt(new Point(rc.Right, rc.Bottom));
+      frameScr = Rectangle.FromLTRB(ptLT.X, ptLT.Y, ptRB.X, ptRB.Y);
+      }
+
+   void MoveFrame(Int32 nX, Int32 nY)
+      {
+      if (IsLoaded()==false || imageData.imgData.bNoResize==true)
+         return;
+      StoreFrame();
+      imageData.imgData.frameRect.Location = new Point(nX, nY);
+      PrepareFrameToDrw();
+      Invalidate();
+      }
+
+   public void CenterFrameHor()
+      {
+      MoveFrame((imageData.imgData.imgRect.Width-imageData.imgData.frameRect.Width)/2, imageData.imgData.frameRect.Y);
+      }
+
+   public void CenterFrameVer()
+      {
+      MoveFrame(imageData.imgData.frameRect.X, (imageData.imgData.imgRect.Height-imageData.imgData.frameRect.Height)/2);
+      }
+
+   public void FrameToLeft()
+      {
+      MoveFrame(0, imageData.imgData.frameRect.Y);
+      }
+
+   public void FrameToTop()
+      {
+      MoveFrame(imageData.imgData.frameRect.X, 0);
+      }
+
+   public void FrameToRight()
+      {
+      MoveFrame(imageData.imgData.imgRect.Width-imageData.imgData.frameRect.Width, imageData.imgData.frameRect.Y);
+      }
+
+   public void FrameToBottom()
+      {
+      MoveFrame(imageData.imgData.frameRect.X, imageData.imgData.imgRect.Height-imageData.imgData.frameRect.Height);
+      }
+
+   public void SetTxtMarginX(Int32 nTxtIndex, Single fMargin)
+      {
+      ImagePrepareImpl.ImageData.TextBlock txtBlock = GetTxtData(nTxtIndex);
+      if (txtBlock==null)
+         return;
+      txtBlock.txtMargin.Width = fMargin;
+      Invalidate();
+      }
+
+   public void SetTxtMarginY(Int32 nTxtIndex, Single fMargin)
+      {
+      ImagePrepareImpl.ImageData.TextBlock txtBlock = GetTxtData(nTxtIndex);
+      if (txtBlock==null)
+         return;
+      txtBlock.txtMargin.Height = fMargin;
+      Invalidate();
+      }
+
+   public void SetLogoMarginX(Single fMargin)
+      {
+      imageData.logo.logoMargin.Width = fMargin;
+      Invalidate();
+      }
+
+   public void SetLogoMarginY(Single fMargin)
+      {
+      imageData.logo.logoMargin.Height = fMargin;
+      Invalidate();
+      }
+
    public ImagePrepareImpl imageData;
    private System.ComponentModel.Container components = null;
    bool isLoaded;   
@@ -220,8 +403,17 @@ public partial class PictureOut : System.Windows.Forms.Control
       return imageData.imgData.AddTextBlock(s_txt);
       }
    
+   /// <summary>
+   /// Removes the text block and gives the index of the block to show next: the one that took
+   /// its place, or the last one.
+   /// </summary>
    public Int32 RemoveTextBlock(Int32 nTxtIndex)
       {
+      if (nTxtIndex>=0 && nTxtIndex<imageData.imgData.textData.Count)
+         imageData.imgData.textData.RemoveAt(nTxtIndex);
+      if (nTxtIndex>=imageData.imgData.textData.Count)
+         nTxtIndex = Math.Max(0, imageData.imgData.textData.Count-1);
+      Invalidate();
       return nTxtIndex;
       }
 
@@ -426,27 +618,27 @@ public partial class PictureOut : System.Windows.Forms.Control
          Rectangle locLogoRect;
          switch (imageData.logo.logoAlign)
             {
-            case ImagePrepareImpl.Logo.LogoAlign.TL:
+            case ImagePrepareImpl.Logo.LogoAlign.TopLeft:
                   locLogoRect = new Rectangle(locLogoFrame.Left,locLogoFrame.Top,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);                  
                   break;
-            case ImagePrepareImpl.Logo.LogoAlign.TC:
+            case ImagePrepareImpl.Logo.LogoAlign.TopCenter:
                   locLogoRect = new Rectangle(locLogoFrame.Left+locLogoFrame.Width/2-locLogoSizeX/2,locLogoFrame.Top,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);
                   break;
-            case ImagePrepareImpl.Logo.LogoAlign.TR:
+            case ImagePrepareImpl.Logo.LogoAlign.TopRight:
                   locLogoRect = new Rectangle(locLogoFrame.Left+locLogoFrame.Width-locLogoSizeX,locLogoFrame.Top,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);
                   break;
-            case ImagePrepareImpl.Logo.LogoAlign.BL:
+            case ImagePrepareImpl.Logo.LogoAlign.BottomLeft:
                   locLogoRect = new Rectangle(locLogoFrame.Left,locLogoFrame.Bottom-locLogoSizeY,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);
                   break;
-            case ImagePrepareImpl.Logo.LogoAlign.BC:
+            case ImagePrepareImpl.Logo.LogoAlign.BottomCenter:
                   locLogoRect = new Rectangle(locLogoFrame.Left+locLogoFrame.Width/2-locLogoSizeX/2,locLogoFrame.Bottom-locLogoSizeY,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);
                   break;
-            case ImagePrepareImpl.Logo.LogoAlign.BR:
+            case ImagePrepareImpl.Logo.LogoAlign.BottomRight:
                   locLogoRect = new Rectangle(locLogoFrame.Left+locLogoFrame.Width-locLogoSizeX,locLogoFrame.Bottom-locLogoSizeY,locLogoSizeX,locLogoSizeY);
                   DrawRectangle(pe.Graphics, new Pen(Color.Gray), locLogoRect);
                   break;
