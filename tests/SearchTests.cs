@@ -128,7 +128,7 @@ namespace Tests
 				list.Items[0].Selected = true;
 				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "buttonEditFld_Click", null, EventArgs.Empty), "OK", delegate(Form top)
 				{
-					SelectFolder(top, m_sDir);
+					TestUtil.SelectFolder(top, m_sDir);
 					return false;
 				});
 				Assert.Single(shown);
@@ -137,7 +137,7 @@ namespace Tests
 				// Add: the chosen folder is added.
 				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "buttonAddFld_Click", null, EventArgs.Empty), "OK", delegate(Form top)
 				{
-					SelectFolder(top, Path.Combine(m_sDir, "sub"));
+					TestUtil.SelectFolder(top, Path.Combine(m_sDir, "sub"));
 					return false;
 				});
 				Assert.Equal(Path.Combine(m_sDir, "sub"), list.Items[list.Items.Count - 1].Text);
@@ -161,39 +161,6 @@ namespace Tests
 				saved.LoadList();
 				Assert.Equal(nCount - 1, saved.Count);
 			}
-		}
-
-		/// <summary>
-		/// Selects a folder in the tree of the open folder dialog, as a user clicks it: the nodes
-		/// on its path are opened from "My Computer" down.
-		/// </summary>
-		private static void SelectFolder(Form dlg, string sFolder)
-		{
-			foreach (Control c in dlg.Controls)
-			{
-				TreeView tree = c as TreeView;
-				if (tree != null)
-					tree.SelectedNode = FindNode(tree.Nodes, sFolder);
-			}
-		}
-
-		private static TreeNode FindNode(TreeNodeCollection nodes, string sFolder)
-		{
-			foreach (TreeNode node in nodes)
-			{
-				string sPath = (string)node.GetType().GetField("realPath", System.Reflection.BindingFlags.Instance
-					| System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(node);
-				if (sPath == sFolder)
-					return node;
-				if (node.Text == "Desktop" || node.Text == "My Computer" || (sPath != null && sFolder.StartsWith(sPath.TrimEnd('/') + "/")))
-				{
-					node.Expand();
-					TreeNode found = FindNode(node.Nodes, sFolder);
-					if (found != null)
-						return found;
-				}
-			}
-			return null;
 		}
 
 		// P2

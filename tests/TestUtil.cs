@@ -50,13 +50,17 @@ namespace Tests
 		/// Writes a JPEG of the given size, filled with a colour, with an APP1 EXIF segment of
 		/// the given values.
 		/// </summary>
-		public static void WriteJpeg(string sPath, int nWidth, int nHeight, ExifData exif, Color? cFill = null)
+		public static void WriteJpeg(string sPath, int nWidth, int nHeight, ExifData exif, Action<Graphics> fPaint = null)
 		{
 			byte[] jpeg;
 			using (Bitmap bmp = new Bitmap(nWidth, nHeight))
 			{
 				using (Graphics g = Graphics.FromImage(bmp))
-					g.Clear(cFill ?? Color.SteelBlue);
+				{
+					g.Clear(Color.SteelBlue);
+					if (fPaint != null)
+						fPaint(g);
+				}
 				using (MemoryStream ms = new MemoryStream())
 				{
 					bmp.Save(ms, ImageFormat.Jpeg);
@@ -281,6 +285,53 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Selects a folder in the tree of the open folder dialog, as a user clicks it: the nodes
+		/// on its path are opened from "My Computer" down.
+		/// </summary>
+		public static void SelectFolder(Form dlg, string sFolder)
+		{
+			foreach (Control c in dlg.Controls)
+			{
+				TreeView tree = c as TreeView;
+				if (tree != null)
+					tree.SelectedNode = FindNode(tree.Nodes, sFolder);
+			}
+		}
+
+		private static TreeNode FindNode(TreeNodeCollection nodes, string sFolder)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				string sPath = (string)node.GetType().GetField("realPath", System.Reflection.BindingFlags.Instance
+					| System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(node);
+				if (sPath == sFolder)
+					return node;
+				if (node.Text == "Desktop" || node.Text == "My Computer" || (sPath != null && sFolder.StartsWith(sPath.TrimEnd('/') + "/")))
+				{
+					node.Expand();
+					TreeNode found = FindNode(node.Nodes, sFolder);
+					if (found != null)
+						return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Types the path into the open file dialog's name box and clicks Open.
+		/// </summary>
+		public static void ChooseFile(Form dlg, string sPath)
+		{
+			foreach (Control c in dlg.Controls)
+			{
+				ComboBox box = c as ComboBox;
+				if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown && box.GetType() == typeof(ComboBox))
+					box.Text = sPath;
+			}
+			FindButton(dlg, "Open").PerformClick();
+		}
+
+		/// <summary>
 		/// A private field of a form, as its designer named it.
 		/// </summary>
 		public static T Field<T>(object o, string sName)
@@ -301,9 +352,9 @@ namespace Tests
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
 			{
-				MethodInfo mi = t.GetMethod(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-				if (mi != null)
-					return mi.Invoke(o, args);
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					if (mi.Name == sName && mi.GetParameters().Length == args.Length)
+						return mi.Invoke(o, args);
 			}
 			throw new MissingMethodException(o.GetType().Name, sName);
 		}

@@ -417,6 +417,7 @@ public class ImagePrepareImpl
             bmpOut.Save(ms, jpegCodec, encParams);
             jpeg = ms.ToArray();
             }
+         SetJfifDensity(jpeg, imgData.imgDPI);
 
          string sDstDir = Path.GetDirectoryName(fDst);
          if (sDstDir.Length > 0 && !Directory.Exists(sDstDir))
@@ -428,15 +429,29 @@ public class ImagePrepareImpl
                fs.Write(jpeg, 0, jpeg.Length);
             else
                {
-               // The source's EXIF segment goes right after the start marker, before the JFIF
-               // and the picture data.
-               fs.Write(jpeg, 0, 2);
+               // The source's EXIF segment goes after the JFIF header, before the picture data.
+               int nAt = (jpeg[3] == 0xE0) ? 4+((jpeg[4] << 8) | jpeg[5]) : 2;
+               fs.Write(jpeg, 0, nAt);
                fs.Write(exif, 0, exif.Length);
-               fs.Write(jpeg, 2, jpeg.Length-2);
+               fs.Write(jpeg, nAt, jpeg.Length-nAt);
                }
             }
          }
       return true;
+      }
+
+   /// <summary>
+   /// Puts the resolution in dots per inch into the JFIF header that starts the JPEG, where the
+   /// encoder may have left none.
+   /// </summary>
+   static void SetJfifDensity(byte[] jpeg, float fDPI)
+      {
+      if (jpeg.Length < 18 || jpeg[2] != 0xFF || jpeg[3] != 0xE0 || System.Text.Encoding.ASCII.GetString(jpeg, 6, 4) != "JFIF")
+         return;
+      int nDPI = (int)Math.Round(fDPI);
+      jpeg[13] = 1;
+      jpeg[14] = jpeg[16] = (byte)(nDPI >> 8);
+      jpeg[15] = jpeg[17] = (byte)nDPI;
       }
 
    /// <summary>
