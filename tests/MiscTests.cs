@@ -175,7 +175,7 @@ namespace Tests
 			Assert.Equal("Beach at noon", CDescriptIon.GetFileDescription(Path.Combine(m_sDir, "img_1.jpg")));
 			Assert.Equal("Quoted name", CDescriptIon.GetFileDescription(Path.Combine(m_sDir, "My Photo.jpg")));
 			Assert.Equal("", CDescriptIon.GetFileDescription(Path.Combine(m_sDir, "none.jpg")));
-			Assert.Equal("", CDescriptIon.GetFileDescription(Path.Combine(TestUtil.NewTempDir(), "a.jpg")));
+			Assert.Equal("", CDescriptIon.GetFileDescription(Path.Combine(m_sDir, "empty", "a.jpg")));
 		}
 
 		[Fact]

@@ -46,20 +46,11 @@ namespace Tests
 		private static Form1 Make(string sImage)
 		{
 			Form1 f = new Form1(sImage);
-			CreateHandles(f);
+			TestUtil.CreateHandles(f);
 			ListView files = TestUtil.Field<ListView>(f, "listViewFiles");
 			if (files.Items.Count > 0)
 				files.Items[0].Selected = true;
 			return f;
-		}
-
-		private static void CreateHandles(Control c)
-		{
-			foreach (Control child in c.Controls)
-			{
-				Assert.NotEqual(IntPtr.Zero, child.Handle);
-				CreateHandles(child);
-			}
 		}
 
 		private static PictureOut Picture(Form1 f)

@@ -50,17 +50,8 @@ namespace Tests
 		{
 			Form1 f = new Form1();
 			Assert.NotEqual(IntPtr.Zero, f.Handle);
-			CreateHandles(f);
+			TestUtil.CreateHandles(f);
 			return f;
-		}
-
-		private static void CreateHandles(Control c)
-		{
-			foreach (Control child in c.Controls)
-			{
-				Assert.NotEqual(IntPtr.Zero, child.Handle);
-				CreateHandles(child);
-			}
 		}
 
 		private static void WaitSearch(Form1 f)

@@ -360,6 +360,19 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Makes the handles of all the controls of a form that is not shown, so that its
+		/// lists and worker calls behave as on the screen.
+		/// </summary>
+		public static void CreateHandles(Control c)
+		{
+			foreach (Control child in c.Controls)
+			{
+				Assert.NotEqual(IntPtr.Zero, child.Handle);
+				CreateHandles(child);
+			}
+		}
+
+		/// <summary>
 		/// Lets the UI thread handle what is waiting, such as Invoke calls from a worker.
 		/// </summary>
 		public static void Pump(int nMs = 0)
