@@ -56,13 +56,7 @@ namespace Tests
 
 		private static void WaitSearch(Form1 f)
 		{
-			FileSearchImpl fs = TestUtil.Field<FileSearchImpl>(f, "m_fSearch");
-			Label status = TestUtil.Field<Label>(f, "labelStatus");
-			DateTime end = DateTime.Now.AddSeconds(30);
-			do
-				TestUtil.Pump(50);
-			while ((fs.m_bProcessing || status.Text != "Ready") && DateTime.Now < end);
-			Assert.Equal("Ready", status.Text);
+			TestUtil.WaitReady(f, 30);
 		}
 
 		/// <summary>

@@ -52,13 +52,7 @@ namespace Tests
 
 		private static void WaitScan(FormMain f)
 		{
-			FileSearchImpl fs = TestUtil.Field<FileSearchImpl>(f, "m_fSearch");
-			System.Windows.Forms.Label status = TestUtil.Field<System.Windows.Forms.Label>(f, "labelStatus");
-			DateTime end = DateTime.Now.AddSeconds(20);
-			do
-				TestUtil.Pump(50);
-			while ((fs.m_bProcessing || status.Text != "Ready") && DateTime.Now < end);
-			Assert.Equal("Ready", status.Text);
+			TestUtil.WaitReady(f, 20);
 		}
 
 		private static List<string> Rows(FormMain f)

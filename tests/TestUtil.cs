@@ -373,6 +373,21 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Waits, handling the UI thread's work, until the folder search of a window
+		/// (m_fSearch) has ended and its status label says "Ready".
+		/// </summary>
+		public static void WaitReady(Form f, int nSeconds)
+		{
+			Misc.FileSearchImpl fs = Field<Misc.FileSearchImpl>(f, "m_fSearch");
+			Label status = Field<Label>(f, "labelStatus");
+			DateTime end = DateTime.Now.AddSeconds(nSeconds);
+			do
+				Pump(50);
+			while ((fs.m_bProcessing || status.Text != "Ready") && DateTime.Now < end);
+			Assert.Equal("Ready", status.Text);
+		}
+
+		/// <summary>
 		/// Lets the UI thread handle what is waiting, such as Invoke calls from a worker.
 		/// </summary>
 		public static void Pump(int nMs = 0)

@@ -46,6 +46,18 @@ static void buf_printf(Buf *b, const char *fmt, ...)
 	buf_add(b, tmp, n);
 }
 
+/* Appends one code point as UTF-8. */
+static void buf_add_utf8(Buf *b, uint32_t c)
+{
+	char u[4];
+	int n;
+	if (c < 0x80) { u[0] = (char)c; n = 1; }
+	else if (c < 0x800) { u[0] = 0xC0 | (c >> 6); u[1] = 0x80 | (c & 0x3F); n = 2; }
+	else if (c < 0x10000) { u[0] = 0xE0 | (c >> 12); u[1] = 0x80 | ((c >> 6) & 0x3F); u[2] = 0x80 | (c & 0x3F); n = 3; }
+	else { u[0] = 0xF0 | (c >> 18); u[1] = 0x80 | ((c >> 12) & 0x3F); u[2] = 0x80 | ((c >> 6) & 0x3F); u[3] = 0x80 | (c & 0x3F); n = 4; }
+	buf_add(b, u, n);
+}
+
 /* UTF-16 path to UTF-8; a backslash is a separator, as on Windows. */
 static char *path_from_utf16(const uint16_t *s)
 {
@@ -57,14 +69,7 @@ static char *path_from_utf16(const uint16_t *s)
 			c = 0x10000 + ((c - 0xD800) << 10) + (s[1] - 0xDC00);
 			s++;
 		}
-		char u[4];
-		int n;
-		if (c == '\\') { u[0] = '/'; n = 1; }
-		else if (c < 0x80) { u[0] = (char)c; n = 1; }
-		else if (c < 0x800) { u[0] = 0xC0 | (c >> 6); u[1] = 0x80 | (c & 0x3F); n = 2; }
-		else if (c < 0x10000) { u[0] = 0xE0 | (c >> 12); u[1] = 0x80 | ((c >> 6) & 0x3F); u[2] = 0x80 | (c & 0x3F); n = 3; }
-		else { u[0] = 0xF0 | (c >> 18); u[1] = 0x80 | ((c >> 12) & 0x3F); u[2] = 0x80 | ((c >> 6) & 0x3F); u[3] = 0x80 | (c & 0x3F); n = 4; }
-		buf_add(&b, u, n);
+		buf_add_utf8(&b, c == '\\' ? '/' : c);
 	}
 	return b.p;
 }
@@ -156,10 +161,7 @@ static void add_user_comment(Buf *b, ExifEntry *e, ExifByteOrder bo)
 			uint32_t c = bo == EXIF_BYTE_ORDER_MOTOROLA ? (d[i] << 8) | d[i + 1] : d[i] | (d[i + 1] << 8);
 			if (c == 0)
 				break;
-			char u[3];
-			int k = c < 0x80 ? (u[0] = c, 1) : c < 0x800 ? (u[0] = 0xC0 | (c >> 6), u[1] = 0x80 | (c & 0x3F), 2)
-				: (u[0] = 0xE0 | (c >> 12), u[1] = 0x80 | ((c >> 6) & 0x3F), u[2] = 0x80 | (c & 0x3F), 3);
-			buf_add(b, u, k);
+			buf_add_utf8(b, c);
 		}
 		return;
 	}

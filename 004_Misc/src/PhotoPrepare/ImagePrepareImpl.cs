@@ -337,7 +337,7 @@ public class ImagePrepareImpl
    /// <summary>
    /// A path written with backslashes, as the window builds them, in this system's form.
    /// </summary>
-   static string ToLocalPath(string sPath)
+   internal static string ToLocalPath(string sPath)
       {
       return sPath.Replace('\\', Path.DirectorySeparatorChar);
       }

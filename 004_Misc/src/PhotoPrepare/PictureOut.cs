@@ -61,7 +61,7 @@ public partial class PictureOut : System.Windows.Forms.Control
       bool bWasLoaded = IsLoaded();
       ClearImage();
 
-      using (FileStream fs = new FileStream(fName.Replace('\\', Path.DirectorySeparatorChar), FileMode.Open, FileAccess.Read))
+      using (FileStream fs = new FileStream(ImagePrepareImpl.ToLocalPath(fName), FileMode.Open, FileAccess.Read))
       using (Image img = Image.FromStream(fs))
          imgOrig = new Bitmap(img);
       imageData.imgData.imgFName = fName;
