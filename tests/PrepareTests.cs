@@ -147,14 +147,17 @@ namespace Tests
 		[Fact]
 		public void ImagesAreAddedFromFilesAndFoldersAndRemoved()
 		{
-			WriteImage(Path.Combine(m_sDir, "b.jpg"), 200, 100);
+			WriteImage(Path.Combine(m_sDir, "IMG_0001.JPG"), 200, 100);
+			string sBmp = Path.Combine(m_sDir, "c.bmp");
+			using (Bitmap bmp = new Bitmap(320, 200))
+				bmp.Save(sBmp, System.Drawing.Imaging.ImageFormat.Bmp);
 			using (Form1 f = Make(""))
 			{
 				ListView files = TestUtil.Field<ListView>(f, "listViewFiles");
 				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiToolButtonOpen_Click", null, EventArgs.Empty), "Open",
-					delegate(Form top) { TestUtil.ChooseFile(top, m_sImg); return true; });
+					delegate(Form top) { TestUtil.ChooseFile(top, sBmp); return true; });
 				Assert.Equal(1, files.Items.Count);
-				Assert.Equal("400x300", files.Items[0].SubItems[1].Text);
+				Assert.Equal("320x200", files.Items[0].SubItems[1].Text);
 
 				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiToolButtonOPenFolder_Click", null, EventArgs.Empty), "OK",
 					delegate(Form top) { TestUtil.SelectFolder(top, m_sDir); return false; });
@@ -162,7 +165,7 @@ namespace Tests
 				foreach (ListViewItem item in files.Items)
 					rows.Add(Path.GetFileName(item.Text) + "=" + item.SubItems[1].Text);
 				rows.Sort();
-				Assert.Equal(new[] { "a.jpg=400x300", "a.jpg=400x300", "b.jpg=200x100" }, rows);
+				Assert.Equal(new[] { "a.jpg=400x300", "c.bmp=320x200", "IMG_0001.JPG=200x100" }, rows);
 				Assert.True(Picture(f).IsLoaded());
 
 				files.Items[0].Selected = true;

@@ -22,14 +22,15 @@ namespace Tests
 			TestUtil.WriteJpeg(Path.Combine(m_sDir, "a.jpg"), 640, 480, new ExifData {
 				Model = "Cam One", Iso = 100, ExposureNum = 1, ExposureDen = 250, FNumberNum = 28, FNumberDen = 10,
 				FocalNum = 180, FocalDen = 10, DateOrig = "2005:07:14 09:30:00", Comment = "Sea view" });
-			TestUtil.WriteJpeg(Path.Combine(m_sDir, "b.jpg"), 800, 600, new ExifData {
+			TestUtil.WriteJpeg(Path.Combine(m_sDir, "IMG_0001.JPG"), 800, 600, new ExifData {
 				Model = "Cam One", Iso = 400, ExposureNum = 1, ExposureDen = 60, FNumberNum = 56, FNumberDen = 10,
 				FocalNum = 500, FocalDen = 10, DateOrig = "2006:01:02 18:00:00" });
 			Directory.CreateDirectory(Path.Combine(m_sDir, "sub"));
 			TestUtil.WriteJpeg(Path.Combine(m_sDir, "sub", "c.jpg"), 640, 480, new ExifData {
 				Model = "Cam Two", Iso = 800, ExposureNum = 1, ExposureDen = 125, FNumberNum = 40, FNumberDen = 10,
 				FocalNum = 350, FocalDen = 10, DateOrig = "2005:03:04 10:00:00" });
-			File.WriteAllText(Path.Combine(m_sDir, "descript.ion"), "b.jpg Snow in the Alps\n");
+			TestUtil.WriteTiff(Path.Combine(m_sDir, "sub", "d.tif"), 4, 3, new ExifData { Model = "Cam Three", Iso = 1600 });
+			File.WriteAllText(Path.Combine(m_sDir, "descript.ion"), "IMG_0001.JPG Snow in the Alps\n");
 
 			FoldersList list = new FoldersList();
 			list.AddFolder(m_sDir);
@@ -156,11 +157,15 @@ namespace Tests
 			{
 				Assert.Empty(Search(f, "iso >= 400 and n_year = 2006 or camera = \"cam two\"", false));
 				Assert.Equal(new[] {
-					"b.jpg|800x600|Cam One|Snow in the Alps|400|5.6|50.0mm|1/60|" + new DateTime(2006, 1, 2, 18, 0, 0).ToString("f"),
-					"c.jpg|640x480|Cam Two||800|4.0|35.0mm|1/125|" + new DateTime(2005, 3, 4, 10, 0, 0).ToString("f") }, Results(f));
+					"c.jpg|640x480|Cam Two||800|4.0|35.0mm|1/125|" + new DateTime(2005, 3, 4, 10, 0, 0).ToString("f"),
+					"IMG_0001.JPG|800x600|Cam One|Snow in the Alps|400|5.6|50.0mm|1/60|" + new DateTime(2006, 1, 2, 18, 0, 0).ToString("f") }, Results(f));
 
 				Search(f, "fnmb < 3 and focal = 18 and exposure < 0.01 and description = \"sea view\" and n_month = 7 and n_day = 14 and n_hour = 9", false);
 				Assert.Equal(new[] { "a.jpg|640x480|Cam One|Sea view|100|2.8|18.0mm|1/250|" + new DateTime(2005, 7, 14, 9, 30, 0).ToString("f") }, Results(f));
+
+				// A TIFF's own EXIF is read as a JPEG's.
+				Search(f, "camera = \"cam three\" and iso = 1600", false);
+				Assert.Equal(new[] { "d.tif|4x3|Cam Three||1600||||" }, Results(f));
 
 				// The case option: names and texts then compare as written.
 				Search(f, "camera = \"Cam Two\"", true);
@@ -184,7 +189,7 @@ namespace Tests
 			Assert.Equal(RunResult.res_error, search.ProcessFile(Path.Combine(m_sDir, "a.jpg")));
 			search.LoadExpression("iso > 50 AND iso < 200", true);
 			Assert.Equal(RunResult.res_true, search.ProcessFile(Path.Combine(m_sDir, "a.jpg")));
-			Assert.Equal(RunResult.res_false, search.ProcessFile(Path.Combine(m_sDir, "b.jpg")));
+			Assert.Equal(RunResult.res_false, search.ProcessFile(Path.Combine(m_sDir, "IMG_0001.JPG")));
 		}
 
 		// P3
@@ -199,8 +204,8 @@ namespace Tests
 				WaitSearch(f);
 				List<string> rows = Results(f);
 				Assert.Equal(2, rows.Count);
-				Assert.StartsWith("b.jpg|", rows[0]);
-				Assert.StartsWith("c.jpg|", rows[1]);
+				Assert.StartsWith("c.jpg|", rows[0]);
+				Assert.StartsWith("IMG_0001.JPG|", rows[1]);
 
 				TestUtil.Field<CheckBox>(f, "checkUseCaseText").Checked = true;
 				TestUtil.Call(f, "buttonTestSearch_Click", null, EventArgs.Empty);

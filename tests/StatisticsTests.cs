@@ -13,7 +13,7 @@ namespace Tests
 {
 	/// <summary>
 	/// PhotoStatistics' window, driven through its own handlers over a folder of JPEGs with known
-	/// EXIF: two in the folder, one in a subfolder.
+	/// EXIF: two in the folder, one of them named as cameras name them, one in a subfolder.
 	/// </summary>
 	public class StatisticsTests : IDisposable
 	{
@@ -23,10 +23,10 @@ namespace Tests
 		{
 			TestUtil.WriteJpeg(Path.Combine(m_sDir, "a.jpg"), 640, 480, new ExifData {
 				Model = "Cam One", Iso = 100, ExposureNum = 1, ExposureDen = 250, FNumberNum = 28, FNumberDen = 10,
-				FocalNum = 180, FocalDen = 10, Flash = 0, Metering = 5 });
-			TestUtil.WriteJpeg(Path.Combine(m_sDir, "b.jpg"), 800, 600, new ExifData {
+				FocalNum = 180, FocalDen = 10, Flash = 16, Metering = 5 });
+			TestUtil.WriteJpeg(Path.Combine(m_sDir, "IMG_0001.JPG"), 800, 600, new ExifData {
 				Model = "Cam One", Iso = 200, ExposureNum = 1, ExposureDen = 60, FNumberNum = 56, FNumberDen = 10,
-				FocalNum = 500, FocalDen = 10, Flash = 1, Metering = 2 });
+				FocalNum = 500, FocalDen = 10, Flash = 25, Metering = 2 });
 			Directory.CreateDirectory(Path.Combine(m_sDir, "sub"));
 			TestUtil.WriteJpeg(Path.Combine(m_sDir, "sub", "c.jpg"), 640, 480, new ExifData {
 				Model = "Cam Two", Iso = 400, ExposureNum = 1, ExposureDen = 125, FNumberNum = 40, FNumberDen = 10,

@@ -89,11 +89,26 @@ namespace Tests
 			public byte[] Data;
 		}
 
-		private static byte[] BuildTiff(ExifData e)
+		/// <summary>
+		/// Writes a black 8-bit grey TIFF of the given size whose own IFDs hold the EXIF values.
+		/// </summary>
+		public static void WriteTiff(string sPath, int nWidth, int nHeight, ExifData exif)
+		{
+			File.WriteAllBytes(sPath, BuildTiff(exif, nWidth, nHeight));
+		}
+
+		private static byte[] BuildTiff(ExifData e, int nWidth = 0, int nHeight = 0)
 		{
 			List<Entry> ifd0 = new List<Entry>();
 			List<Entry> sub = new List<Entry>();
 			if (e.Model != null) ifd0.Add(Ascii(0x0110, e.Model));
+			// An image has its tags in IFD0, in order, and one strip of pixels after the IFDs.
+			Entry strip = Long(0x0111, 0);
+			if (nWidth > 0)
+			{
+				ifd0.InsertRange(0, new[] { Long(0x0100, nWidth), Long(0x0101, nHeight), Short(0x0102, 8), Short(0x0103, 1), Short(0x0106, 1) });
+				ifd0.AddRange(new[] { strip, Short(0x0115, 1), Long(0x0116, nHeight), Long(0x0117, nWidth * nHeight) });
+			}
 			if (e.ExposureDen != 0) sub.Add(Rational(0x829A, e.ExposureNum, e.ExposureDen));
 			if (e.FNumberDen != 0) sub.Add(Rational(0x829D, e.FNumberNum, e.FNumberDen));
 			if (e.Iso != 0) sub.Add(Short(0x8827, e.Iso));
@@ -115,11 +130,13 @@ namespace Tests
 
 			int nIfd0Size = 2 + 12 * ifd0.Count + 4 + DataSize(ifd0);
 			BitConverter.GetBytes(8 + nIfd0Size).CopyTo(ptr.Data, 0);
+			BitConverter.GetBytes(8 + nIfd0Size + 2 + 12 * sub.Count + 4 + DataSize(sub)).CopyTo(strip.Data, 0);
 
 			MemoryStream ms = new MemoryStream();
 			ms.Write(new byte[] { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 }, 0, 8);
 			WriteIfd(ms, ifd0);
 			WriteIfd(ms, sub);
+			ms.Write(new byte[nWidth * nHeight], 0, nWidth * nHeight);
 			return ms.ToArray();
 		}
 
@@ -176,6 +193,11 @@ namespace Tests
 		private static Entry Short(ushort tag, int v)
 		{
 			return new Entry { Tag = tag, Type = 3, Count = 1, Data = BitConverter.GetBytes((ushort)v) };
+		}
+
+		private static Entry Long(ushort tag, int v)
+		{
+			return new Entry { Tag = tag, Type = 4, Count = 1, Data = BitConverter.GetBytes(v) };
 		}
 
 		private static Entry Rational(ushort tag, int num, int den)

@@ -331,7 +331,7 @@ namespace PhotoPrepare
 					string sFileName = listViewFiles.Items[nItem].SubItems[1].Text;
 					// Opens the saved file with its associated program; any failure is swallowed
 					// so one file cannot stop the run.
-					Process.Start(sFileName);
+					Misc.Utils.ShellOpen(sFileName);
 				}
 			}
 			catch

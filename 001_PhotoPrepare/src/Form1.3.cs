@@ -122,7 +122,7 @@ public partial class Form1 : System.Windows.Forms.Form
 				string fSrcPath = strSrc.TrimEnd(new Char[]{'\\'}) + Path.DirectorySeparatorChar;
 				// Only files with the .jpg extension are listed, so *.jpeg files in the folder are
 				// not added.
-				string[] sFilesArr = Directory.GetFiles(fSrcPath, "*.jpg");
+				string[] sFilesArr = Misc.Utils.GetFilesAnyCase(fSrcPath, "*.jpg");
 				int t=0;
 				foreach (string fName in sFilesArr) 
 				{

@@ -1059,7 +1059,7 @@ namespace PhotoSearch
 				return;
 			}
 			Cursor = Cursors.WaitCursor;
-			Process.Start(listViewResults.SelectedItems[0].Text);
+			Misc.Utils.ShellOpen(listViewResults.SelectedItems[0].Text);
 			Cursor = Cursors.Default;
 		}
 
@@ -1193,17 +1193,17 @@ namespace PhotoSearch
 
 		private void buttonWeb_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(Misc.Utils.GetPrgPathName("\\About.url"));
+			Misc.Utils.ShellOpen(Misc.Utils.GetPrgPathName("\\About.url"));
 		}
 
 		private void buttonMail_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(Misc.Utils.GetPrgPathName("\\Mail.url"));
+			Misc.Utils.ShellOpen(Misc.Utils.GetPrgPathName("\\Mail.url"));
 		}
 
 		private void buttonOrder_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(Misc.Utils.GetPrgPathName("\\Buy.url"));
+			Misc.Utils.ShellOpen(Misc.Utils.GetPrgPathName("\\Buy.url"));
 		}
 
 		private enum SearchType

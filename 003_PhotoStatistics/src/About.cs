@@ -118,13 +118,13 @@ namespace PhotoStatistics
 		private void buttonWeb_Click(object sender, System.EventArgs e)
 		{
 			// The shell opens the shortcut with its associated handler; exceptions, such as a
-			// missing file, are not caught here.
-			Process.Start(Utils.GetPrgPathName("\\About.url"));
+			// missing file on Windows, are not caught here.
+			Utils.ShellOpen(Utils.GetPrgPathName("\\About.url"));
 		}
 
 		private void buttonMail_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(Utils.GetPrgPathName("\\Mail.url"));
+			Utils.ShellOpen(Utils.GetPrgPathName("\\Mail.url"));
 		}
 
 	}

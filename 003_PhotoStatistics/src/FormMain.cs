@@ -556,8 +556,10 @@ namespace PhotoStatistics
 
             // Main passes an empty string when there are no arguments, so a scan starts only when
             // a folder was supplied on the command line.
+            // The scan is started from the message loop: under Mono, OnLoad runs while the window
+            // handle is still being made, and a worker started then runs its Invoke calls itself.
             if (textFolder.Text != String.Empty)
-                processFolder(textFolder.Text, false);
+                BeginInvoke((MethodInvoker)delegate { processFolder(textFolder.Text, false); });
             else
             {
                 textFolder.Text = empty_fld;

@@ -1,7 +1,7 @@
 /*
  * Stand-in for ExifReadDLL, the maker's native EXIF and licence library, built as
- * libExifReadDLL.so. The EXIF calls read the image with libexif and answer "id=value;" for each
- * asked id that the file has; "err" when the file can't be read. Id 2 is the pixel count in
+ * libExifReadDLL.so. The EXIF calls read the image with libexif (a TIFF's IFDs are read here into
+ * libexif's entries) and answer "id=value;" for each asked id that the file has; "err" when the file can't be read. Id 2 is the pixel count in
  * hundreds, which both parsers turn into tenths of a megapixel by dividing by a thousand. The licence calls refuse every
  * key and answer that no trial days are left.
  *
@@ -104,7 +104,7 @@ static uint16_t *utf16_from_text(const char *s)
 	return r;
 }
 
-/* Pixel size from the image's own header: JPEG frame marker, GIF or PNG header. */
+/* Pixel size from the image's own header: JPEG frame marker, GIF, PNG or BMP header. */
 static int read_pixel_size(FILE *f, long *w, long *h)
 {
 	unsigned char hd[26];
@@ -118,6 +118,11 @@ static int read_pixel_size(FILE *f, long *w, long *h)
 	if (n >= 24 && memcmp(hd, "\x89PNG", 4) == 0) {
 		*w = ((long)hd[16] << 24) | (hd[17] << 16) | (hd[18] << 8) | hd[19];
 		*h = ((long)hd[20] << 24) | (hd[21] << 16) | (hd[22] << 8) | hd[23];
+		return 1;
+	}
+	if (n >= 26 && memcmp(hd, "BM", 2) == 0) {
+		*w = (int32_t)(hd[18] | (hd[19] << 8) | (hd[20] << 16) | ((uint32_t)hd[21] << 24));
+		*h = labs((int32_t)(hd[22] | (hd[23] << 8) | (hd[24] << 16) | ((uint32_t)hd[25] << 24)));
 		return 1;
 	}
 	if (n < 2 || hd[0] != 0xFF || hd[1] != 0xD8)
@@ -144,6 +149,49 @@ static int read_pixel_size(FILE *f, long *w, long *h)
 		}
 		if (len < 2 || fseek(f, len - 2, SEEK_CUR) != 0)
 			return 0;
+	}
+}
+
+/* A TIFF keeps its EXIF in its own IFDs: IFD0 with the image's size and model, and the EXIF IFD
+   that IFD0's tag 0x8769 points at. Each entry of the IFD at off is copied into ed; IFD0 also gives
+   the pixel size. */
+static void read_tiff_ifd(FILE *f, ExifData *ed, ExifIfd ifd, long off, long *w, long *h)
+{
+	ExifByteOrder bo = exif_data_get_byte_order(ed);
+	unsigned char e[12];
+	if (fseek(f, off, SEEK_SET) != 0 || fread(e, 1, 2, f) != 2)
+		return;
+	int n = exif_get_short(e, bo);
+	for (int i = 0; i < n; i++) {
+		if (fseek(f, off + 2 + 12 * i, SEEK_SET) != 0 || fread(e, 1, 12, f) != 12)
+			return;
+		ExifTag tag = exif_get_short(e, bo);
+		ExifFormat fmt = exif_get_short(e + 2, bo);
+		unsigned long nComp = exif_get_long(e + 4, bo);
+		unsigned long nSize = exif_format_get_size(fmt) * nComp;
+		unsigned long nValue = fmt == EXIF_FORMAT_SHORT ? exif_get_short(e + 8, bo) : exif_get_long(e + 8, bo);
+		if (tag == 0x100)
+			*w = nValue;
+		else if (tag == 0x101)
+			*h = nValue;
+		else if (tag == EXIF_TAG_EXIF_IFD_POINTER && ifd == EXIF_IFD_0) {
+			read_tiff_ifd(f, ed, EXIF_IFD_EXIF, nValue, w, h);
+			continue;
+		}
+		if (nSize == 0 || nSize > 0xFFFF)
+			continue;
+		ExifEntry *en = exif_entry_new();
+		en->tag = tag;
+		en->format = fmt;
+		en->components = nComp;
+		en->size = nSize;
+		en->data = malloc(nSize);
+		if (nSize <= 4)
+			memcpy(en->data, e + 8, nSize);
+		else if (fseek(f, exif_get_long(e + 8, bo), SEEK_SET) != 0 || fread(en->data, 1, nSize, f) != nSize)
+			memset(en->data, 0, nSize);
+		exif_content_add_entry(ed->ifd[ifd], en);
+		exif_entry_unref(en);
 	}
 }
 
@@ -177,6 +225,7 @@ static void add_tag(Buf *b, ExifData *ed, int id)
 	if (!e || !e->data || e->size == 0)
 		return;
 	ExifByteOrder bo = exif_data_get_byte_order(ed);
+	unsigned v;
 	switch (id) {
 	case EXIF_TAG_MODEL:
 	case EXIF_TAG_DATE_TIME_ORIGINAL:
@@ -194,9 +243,13 @@ static void add_tag(Buf *b, ExifData *ed, int id)
 	case EXIF_TAG_FLASH:
 	case EXIF_TAG_METERING_MODE:
 		if (e->format == EXIF_FORMAT_SHORT)
-			buf_printf(b, "%d=%u;", id, exif_get_short(e->data, bo));
+			v = exif_get_short(e->data, bo);
 		else if (e->format == EXIF_FORMAT_LONG)
-			buf_printf(b, "%d=%u;", id, exif_get_long(e->data, bo));
+			v = exif_get_long(e->data, bo);
+		else
+			break;
+		/* Bit 0 of the flash code says whether the flash fired: the callers read 1 or 0. */
+		buf_printf(b, "%d=%u;", id, id == EXIF_TAG_FLASH ? v & 1 : v);
 		break;
 	case EXIF_TAG_EXPOSURE_TIME:
 	case EXIF_TAG_FNUMBER:
@@ -220,9 +273,20 @@ static uint16_t *read_exif(const uint16_t *sFile, int nItems, const int *pItems)
 	fseek(f, 0, SEEK_END);
 	long nSize = ftell(f);
 	long w = 0, h = 0;
-	int bPixels = read_pixel_size(f, &w, &h);
+	unsigned char hd[8] = {0};
+	rewind(f);
+	ExifData *ed = NULL;
+	int bPixels;
+	if (fread(hd, 1, 8, f) == 8 && (memcmp(hd, "II*\0", 4) == 0 || memcmp(hd, "MM\0*", 4) == 0)) {
+		ed = exif_data_new();
+		exif_data_set_byte_order(ed, hd[0] == 'I' ? EXIF_BYTE_ORDER_INTEL : EXIF_BYTE_ORDER_MOTOROLA);
+		read_tiff_ifd(f, ed, EXIF_IFD_0, exif_get_long(hd + 4, exif_data_get_byte_order(ed)), &w, &h);
+		bPixels = w > 0 && h > 0;
+	} else {
+		bPixels = read_pixel_size(f, &w, &h);
+		ed = exif_data_new_from_file(path);
+	}
 	fclose(f);
-	ExifData *ed = exif_data_new_from_file(path);
 	free(path);
 
 	Buf b = {0};

@@ -39,7 +39,7 @@ namespace Misc
 					m_cParentForm.Invoke(m_fShowText, new object[]{
 						string.Format("{0} ({1}/{2})", sFolder, i+1, sFSearchTempl.Length)});
 
-				string[] sFiles = Directory.GetFiles(sCurPath, sFSearchTempl[i]);
+				string[] sFiles = Utils.GetFilesAnyCase(sCurPath, sFSearchTempl[i]);
 
 				int nPos=0;
 				int nPrcnt=0;
@@ -58,7 +58,7 @@ namespace Misc
 						}
 					}
 					// Clearing m_bProcessing from outside stops the search after the current file,
-					// but the remaining patterns still run their GetFiles call.
+					// but the remaining patterns still list their files.
 					if (!m_bProcessing)
 						break;
 				}

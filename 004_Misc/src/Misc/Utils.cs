@@ -260,6 +260,29 @@ namespace Misc
 			return ssPath;
 		}
 
+		/// <summary>
+		/// Hands a file, folder or link to the program that the desktop opens it with. On Unix that
+		/// is xdg-open, given the path with this system's separators.
+		/// </summary>
+		public static void ShellOpen(string sPath)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				System.Diagnostics.Process.Start("xdg-open", "\"" + sPath.Replace('\\', '/') + "\"");
+			else
+				System.Diagnostics.Process.Start(sPath);
+		}
+
+		/// <summary>
+		/// The files of a folder that match a pattern such as "*.jpg" whatever the case of their
+		/// names, as on Windows; Mono matches the case exactly.
+		/// </summary>
+		public static string[] GetFilesAnyCase(string sPath, string sPattern)
+		{
+			string sRegex = "^" + System.Text.RegularExpressions.Regex.Escape(sPattern).Replace("\\*", ".*").Replace("\\?", ".") + "$";
+			return Array.FindAll(Directory.GetFiles(sPath), f => System.Text.RegularExpressions.Regex.IsMatch(
+				Path.GetFileName(f), sRegex, System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+		}
+
 
 	}
 }

@@ -148,19 +148,19 @@ namespace Shared
 
 		private void stiButtonWeb_Click(object sender, System.EventArgs e)
 		{
-			// Process.Start hands the .url file to the shell, which opens it with the associated
-			// handler; a missing file throws here, uncaught.
-			Process.Start(GetUrlInfoPath());
+			// ShellOpen hands the .url file to the shell, which opens it with the associated
+			// handler; on Windows a missing file throws here, uncaught.
+			Misc.Utils.ShellOpen(GetUrlInfoPath());
 		}
 
 		private void stiButtonMail_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(GetUrlMailPath());
+			Misc.Utils.ShellOpen(GetUrlMailPath());
 		}
 
 		private void stiButtonOrder_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(Shareware.App.GetBuyLinkPath());
+			Misc.Utils.ShellOpen(Shareware.App.GetBuyLinkPath());
 		}
 
 

@@ -155,7 +155,7 @@ namespace Shared
 
 		private void stiButtonBuyNow_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.Process.Start(Shareware.App.GetBuyLinkPath());
+			Misc.Utils.ShellOpen(Shareware.App.GetBuyLinkPath());
 		}
 
 		/// <summary>

@@ -136,7 +136,7 @@ namespace Shared
 		/// </summary>
 		private void stiButtonOrderKey_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.Process.Start(Shareware.App.GetBuyLinkPath());
+			Misc.Utils.ShellOpen(Shareware.App.GetBuyLinkPath());
 		}
 	}
 }
