@@ -154,6 +154,7 @@ namespace Tests
 				combo.SelectedItem = "ISO";
 				Assert.Equal("ISO", z.GraphPane.Title.Text);
 				Assert.Equal(BarBase.Y, z.GraphPane.BarSettings.Base);
+				Assert.Equal(new[] { "Count", "ISO" }, new[] { z.GraphPane.XAxis.Title.Text, z.GraphPane.YAxis.Title.Text });
 				Assert.Equal(2, bar.Points.Count);
 				Assert.Equal(new[] { "200", "100" }, z.GraphPane.YAxis.Scale.TextLabels);
 				using (System.Drawing.Image img = z.GraphPane.GetImage())
@@ -187,7 +188,8 @@ namespace Tests
 
 				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "menuItemRTF2Buf_Click", null, EventArgs.Empty));
 				string sRtf = (string)Clipboard.GetData(DataFormats.Rtf);
-				Assert.StartsWith("{{Folder: {\\b " + m_sDir + " } \\par \\par {\\b Aperture} \\par F2.8: \\tab \\tab \\tab 1 \\par ", sRtf);
+				// An RTF document starts with its control word, or readers such as .NET's refuse it.
+				Assert.StartsWith("{\\rtf1{Folder: {\\b " + m_sDir + " } \\par \\par {\\b Aperture} \\par F2.8: \\tab \\tab \\tab 1 \\par ", sRtf);
 				Assert.EndsWith("}}", sRtf);
 			}
 		}

@@ -664,8 +664,8 @@ namespace PhotoStatistics
 				case "ISO":
 				{
 					z1.GraphPane.Title.Text = "ISO";
-					z1.GraphPane.XAxis.Title.Text = "ISO";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					z1.GraphPane.XAxis.Title.Text = "Count";
+					z1.GraphPane.YAxis.Title.Text = "ISO";
                     zBar.Label.Text = "ISO";
 
 					// Horizontal bars: counts run along X and categories along Y, so px holds
@@ -801,8 +801,8 @@ namespace PhotoStatistics
 				case "Exposure":
 				{
 					z1.GraphPane.Title.Text = "Exposure";
-					z1.GraphPane.XAxis.Title.Text = "Exposure";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					z1.GraphPane.XAxis.Title.Text = "Count";
+					z1.GraphPane.YAxis.Title.Text = "Exposure";
                     zBar.Label.Text = "Exposure";
 
 					z1.GraphPane.BarSettings.Base = BarBase.Y;
@@ -917,8 +917,8 @@ namespace PhotoStatistics
 				case "Flash used":
 				{
 					z1.GraphPane.Title.Text = "Flash used";
-					z1.GraphPane.XAxis.Title.Text = "Flash";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					z1.GraphPane.XAxis.Title.Text = "Count";
+					z1.GraphPane.YAxis.Title.Text = "Flash";
                     zBar.Label.Text = "Flash";
 
 					string[] sflashes = { "Flash did not fire", "Flash fired" };
@@ -1136,7 +1136,7 @@ namespace PhotoStatistics
 			// replace folder path string
 			string sFolder = textFolder.Text.Replace(@"\", @"\\");
 
-            string sData = "{{Folder: {\\b " + sFolder + " } \\par \\par ";
+            string sData = "{\\rtf1{Folder: {\\b " + sFolder + " } \\par \\par ";
             for (int ii = 0; ii < listViewStat.Items.Count; ii++)
             {
                 // 0-й столбец
