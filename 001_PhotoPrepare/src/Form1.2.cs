@@ -1908,6 +1908,7 @@ namespace PhotoPrepare
 			// 
 			// Form1
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(688, 541);
 			this.Controls.Add(this.panelImage);

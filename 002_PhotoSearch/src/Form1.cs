@@ -681,6 +681,7 @@ namespace PhotoSearch
 			// 
 			// Form1
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(792, 461);
 			this.Controls.Add(this.buttonDel);

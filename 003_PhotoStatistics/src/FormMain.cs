@@ -521,6 +521,7 @@ namespace PhotoStatistics
 			// 
 			// FormMain
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(422, 451);
 			this.Controls.Add(this.stiToolBar);

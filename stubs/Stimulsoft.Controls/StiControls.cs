@@ -7,8 +7,28 @@ using System.Windows.Forms;
 
 namespace Stimulsoft.Controls
 {
+	/// <summary>
+	/// A button that draws its face without its caption and then the caption, centred on the
+	/// whole face: Mono draws none in a button lower than about 22 px.
+	/// </summary>
 	public class StiButton : Button
 	{
+		private bool m_bPaintingFace;
+
+		public override string Text
+		{
+			get { return m_bPaintingFace ? "" : base.Text; }
+			set { base.Text = value; }
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			m_bPaintingFace = true;
+			base.OnPaint(e);
+			m_bPaintingFace = false;
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+		}
 	}
 
 	public class StiTextBox : TextBox
@@ -36,7 +56,7 @@ namespace Stimulsoft.Controls
 	/// A flat button of a tool bar; with Style Separator it is drawn as a vertical line and takes
 	/// no clicks.
 	/// </summary>
-	public class StiToolButton : Button
+	public class StiToolButton : StiButton
 	{
 		private ToolBarButtonStyle m_nStyle = ToolBarButtonStyle.PushButton;
 		private bool m_bDraw3D = true;
@@ -297,7 +317,7 @@ namespace Stimulsoft.Controls
 	/// </summary>
 	public class StiButtonEdit : TextBox
 	{
-		private Button m_cButton = new Button();
+		private Button m_cButton = new StiButton();
 
 		public event EventHandler ButtonClick;
 
