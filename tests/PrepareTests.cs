@@ -260,6 +260,49 @@ namespace Tests
 			}
 		}
 
+		// R5: on a large image the screen is coarser than the image, yet the buttons put the frame
+		// exactly on the edges and in the middle, and writing the file does not move it.
+		[Fact]
+		public void TheFrameButtonsPutTheFrameExactlyOnALargeImage()
+		{
+			string sBig = Path.Combine(m_sDir, "big.jpg");
+			WriteImage(sBig, 3000, 2000);
+			using (Form1 f = Make(sBig))
+			{
+				PictureOut p = Picture(f);
+				Size sz = p.imageData.imgData.frameRect.Size;
+				TestUtil.Call(f, "stiButtonFrLeft_Click", null, EventArgs.Empty);
+				TestUtil.Call(f, "stiButtonFrTop_Click", null, EventArgs.Empty);
+				Assert.Equal(new Rectangle(Point.Empty, sz), p.imageData.imgData.frameRect);
+				TestUtil.Call(f, "stiButtonFrRight_Click", null, EventArgs.Empty);
+				TestUtil.Call(f, "stiButtonFrBottom_Click", null, EventArgs.Empty);
+				Assert.Equal(new Rectangle(new Point(3000 - sz.Width, 2000 - sz.Height), sz), p.imageData.imgData.frameRect);
+				TestUtil.Call(f, "stiButtonFrAlignHor_Click", null, EventArgs.Empty);
+				TestUtil.Call(f, "stiButtonFrAlignVer_Click", null, EventArgs.Empty);
+				Rectangle rcCentre = new Rectangle(new Point((3000 - sz.Width) / 2, (2000 - sz.Height) / 2), sz);
+				Assert.Equal(rcCentre, p.imageData.imgData.frameRect);
+				Assert.True(p.GenerateImage(sBig, Path.Combine(m_sDir, "out.jpg"), false, 80));
+				Assert.Equal(rcCentre, p.imageData.imgData.frameRect);
+			}
+		}
+
+		// R9, R10: with "same as source file(s)" unticked and no folder chosen, the file is
+		// written in the source's place.
+		[Fact]
+		public void ProcessWithoutAFolderWritesInTheSourcesPlace()
+		{
+			using (Form1 f = Make(m_sImg))
+			{
+				TestUtil.Field<CheckBox>(f, "checkBoxDestAsSource").Checked = false;
+				TestUtil.Field<TextBox>(f, "stiButtonEditDest").Text = "";
+				SetInchFrame(Picture(f));
+				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiButtonProcess_Click", null, EventArgs.Empty), "Start", ProcessAnswer);
+				Assert.Contains("Complete: 1 file(s) saved.", shown);
+			}
+			using (Bitmap bmp = Load(m_sImg))
+				Assert.Equal(new Size(600, 400), bmp.Size);
+		}
+
 		// R6, R7, R8, R9, R10: texts, logo and adjustments reach the file that Process writes.
 		[Fact]
 		public void ProcessWritesTheFrameWithTextLogoAndAdjustments()

@@ -419,12 +419,13 @@ public class ImagePrepareImpl
             }
          SetJfifDensity(jpeg, imgData.imgDPI);
 
+         // The source is read before the destination is made: the two may be the same file.
+         byte[] exif = bPutExif ? ReadExifSegment(fSrc) : null;
          string sDstDir = Path.GetDirectoryName(fDst);
          if (sDstDir.Length > 0 && !Directory.Exists(sDstDir))
             Directory.CreateDirectory(sDstDir);
          using (FileStream fs = new FileStream(fDst, FileMode.Create, FileAccess.Write))
             {
-            byte[] exif = bPutExif ? ReadExifSegment(fSrc) : null;
             if (exif == null)
                fs.Write(jpeg, 0, jpeg.Length);
             else

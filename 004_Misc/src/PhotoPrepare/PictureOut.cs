@@ -95,11 +95,12 @@ public partial class PictureOut : System.Windows.Forms.Control
       }
 
    /// <summary>
-   /// Keeps the frame drawn on the screen as the frame's place on the image.
+   /// Keeps the frame drawn on the screen as the frame's place on the image, once the mouse has
+   /// changed it: the screen is coarser than the image, so an unchanged frame is left as it is.
    /// </summary>
    public void StoreFrame()
       {
-      if (IsLoaded()==false || imageData.imgData.bNoResize==true)
+      if (IsLoaded()==false || imageData.imgData.bNoResize==true || frameScr==FrameOnScreen())
          return;
       Point ptLT = DrwPtToOrigPt(new Point(frameScr.Left, frameScr.Top));
       Point ptRB = DrwPtToOrigPt(new Point(frameScr.Right, frameScr.Bottom));
@@ -146,10 +147,15 @@ public partial class PictureOut : System.Windows.Forms.Control
       {
       if (IsLoaded()==false)
          return;
+      frameScr = FrameOnScreen();
+      }
+
+   Rectangle FrameOnScreen()
+      {
       Rectangle rc = imageData.imgData.frameRect;
       Point ptLT = OrigPtToDrwPt(new Point(rc.Left, rc.Top));
       Point ptRB = OrigPtToDrwPt(new Point(rc.Right, rc.Bottom));
-      frameScr = Rectangle.FromLTRB(ptLT.X, ptLT.Y, ptRB.X, ptRB.Y);
+      return Rectangle.FromLTRB(ptLT.X, ptLT.Y, ptRB.X, ptRB.Y);
       }
 
    void MoveFrame(Int32 nX, Int32 nY)
