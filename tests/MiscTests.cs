@@ -131,6 +131,12 @@ namespace Tests
 			Assert.Equal("", er.GetShutterAsString());
 			Assert.Equal("", er.GetFocalAsString(true));
 			Assert.Equal("", er.GetDateAsString());
+
+			// The date of a camera whose clock was never set is shown as it is stored.
+			ExifData exifNoDate = Sample();
+			exifNoDate.DateOrig = "0000:00:00 00:00:00";
+			Assert.True(er.ReadExifFromFile(WriteSample("nodate.jpg", exifNoDate)));
+			Assert.Equal("0000:00:00 00:00:00", er.GetDateAsString());
 		}
 
 		[Fact]
@@ -149,7 +155,7 @@ namespace Tests
 			XMLFocalsDB db = new XMLFocalsDB();
 			db.AddItem("Cam One", 5.4f, 35f);
 			db.AddItem("", 5f, 30f);	// no name: not added
-			db.Save();
+			Assert.True(db.Save());
 
 			XMLFocalsDB loaded = new XMLFocalsDB();
 			Assert.True(loaded.Load());
@@ -163,6 +169,19 @@ namespace Tests
 			ExifReader er = new ExifReader();
 			er.ReadExifFromFile(WriteSample("a.jpg", Sample()));
 			Assert.Equal((18f * 35f / 5.4f).ToString("0.0"), er.GetFocalAsString(false));
+
+			// A table that cannot be written is reported as not saved.
+			string sXml = Path.Combine(TestUtil.BinDir, "Cameras.xml");
+			File.Delete(sXml);
+			Directory.CreateDirectory(sXml);
+			try
+			{
+				Assert.False(db.Save());
+			}
+			finally
+			{
+				Directory.Delete(sXml);
+			}
 		}
 
 		[Fact]

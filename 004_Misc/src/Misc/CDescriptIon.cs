@@ -39,7 +39,7 @@ namespace Misc
 				while ((sCurrentLine=streamReader.ReadLine ()) != null) 
 				{	// cycle
 					// define the patterns to parse for in the match objects
-					Regex r = new Regex(@"^""[\w\.\ \~\-]+"" ");
+					Regex r = new Regex(@"^""[^""]+"" ");
 					// An unquoted name is the first token up to a space.
 					Regex r2 = new Regex(@"^\S+ ");
 					Match m = r.Match(sCurrentLine);

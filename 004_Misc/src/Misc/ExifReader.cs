@@ -306,9 +306,18 @@ namespace Misc
 				if ( ExtractDateFromExifString( 
 					fld.m_sData, ref nYear, ref nMonth, ref nDay, ref nHour, ref nMin) )
 				{
-					System.DateTime d = new DateTime( nYear, nMonth, nDay, nHour, nMin, 0 );
-					// "f" is the long date with short time in the current culture.
-					sDate = d.ToString("f");
+					try
+					{
+						System.DateTime d = new DateTime( nYear, nMonth, nDay, nHour, nMin, 0 );
+						// "f" is the long date with short time in the current culture.
+						sDate = d.ToString("f");
+					}
+					catch ( ArgumentOutOfRangeException )
+					{
+						// A date no calendar has, such as the "0000:00:00 00:00:00" of a camera
+						// whose clock was never set, is shown as the raw text.
+						sDate = fld.m_sData;
+					}
 				}
 				else
 				{

@@ -74,10 +74,11 @@ namespace Misc
 
 			try
 			{
-				TextReader tr = new StreamReader(sFName);
-				XmlSerializer xmlser = new XmlSerializer(typeof(StringCollection));
-				m_sFoldersList = (StringCollection)xmlser.Deserialize(tr);
-				tr.Close();
+				using (TextReader tr = new StreamReader(sFName))
+				{
+					XmlSerializer xmlser = new XmlSerializer(typeof(StringCollection));
+					m_sFoldersList = (StringCollection)xmlser.Deserialize(tr);
+				}
 			}
 			catch { }
 		}
@@ -98,10 +99,11 @@ namespace Misc
 		public void SaveList() 
 		{ 		
 			// Written beside the executing assembly. Write errors are not caught here.
-			TextWriter tw = new StreamWriter( GetXMLFilePath() );
-			XmlSerializer xmlser = new XmlSerializer(typeof(StringCollection));
-			xmlser.Serialize(tw, m_sFoldersList);
-			tw.Close();
+			using (TextWriter tw = new StreamWriter( GetXMLFilePath() ))
+			{
+				XmlSerializer xmlser = new XmlSerializer(typeof(StringCollection));
+				xmlser.Serialize(tw, m_sFoldersList);
+			}
 		}
 		/// <summary>
 		/// return path to dat file for storing folder data

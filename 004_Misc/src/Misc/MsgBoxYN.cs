@@ -38,10 +38,12 @@ namespace Misc
 		public static bool ShowMessageBox(IWin32Window hwnd, string sText, string sCaption)
 		{
 			Misc.MessageBeepImpl.Beep(Misc.MessageBeepImpl.MessageBeepType.Warning);
-			MsgBoxYN dlg = new MsgBoxYN(sText, sCaption);
-			dlg.ShowDialog(hwnd);
-			// The result is read after ShowDialog returns; the form is not disposed here.
-			return dlg.m_bYes;
+			using (MsgBoxYN dlg = new MsgBoxYN(sText, sCaption))
+			{
+				dlg.ShowDialog(hwnd);
+				// The result is read after ShowDialog returns, before the form is disposed.
+				return dlg.m_bYes;
+			}
 		}
 
 		/// <summary>

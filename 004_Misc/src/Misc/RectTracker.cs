@@ -212,6 +212,7 @@ namespace Misc
       g.FillRectangle (hBlackBrush, m_BottomLeft);
       g.FillRectangle (hBlackBrush, m_BottomCenter);
       g.FillRectangle (hBlackBrush, m_BottomRight);
+      hBlackBrush.Dispose();
       }
 
    /// <summary>

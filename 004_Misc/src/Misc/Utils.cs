@@ -36,6 +36,10 @@ namespace Misc
 				return (string)reg_cu.GetValue("InterfaceLang");
 			}
 			catch {}
+			finally
+			{
+				reg_cu.Close();
+			}
 
 			return "English";
 		}
@@ -103,6 +107,7 @@ namespace Misc
 				img.Height,      // height of source rectangle
 				GraphicsUnit.Pixel,
 				imageAtt);		 
+			imageAtt.Dispose();
 		}
 
 		public static Bitmap RotateImage(Image image, float angle, Color fillBackColor)
@@ -121,9 +126,11 @@ namespace Misc
 			// since the sine and cosine themselves do not care about a negative turn.
 			double locked_theta = theta;
 
-			// Ensure theta is not negative
+			// Ensure theta is not negative, nor a full turn or more
 			while (locked_theta < 0.0)
 				locked_theta += 2 * Math.PI;
+			while (locked_theta >= 2 * Math.PI)
+				locked_theta -= 2 * Math.PI;
 
 			double newWidth, newHeight;
 			int nWidth, nHeight; // The newWidth/newHeight expressed as ints
@@ -174,7 +181,8 @@ namespace Misc
 			using (Graphics g = Graphics.FromImage(rotatedBmp))
 			{
 				// Fill in the rotated bitmap
-				g.FillRectangle(new SolidBrush(fillBackColor), 0, 0, nWidth, nHeight);
+				using (Brush brushBack = new SolidBrush(fillBackColor))
+					g.FillRectangle(brushBack, 0, 0, nWidth, nHeight);
 
 				// This array will be used to pass in the three points that 
 				// make up the rotated image

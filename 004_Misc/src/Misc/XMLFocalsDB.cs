@@ -100,9 +100,8 @@ namespace Misc
 				XMLItemInfo info = dataItems[i] as XMLItemInfo;
 				if (info!=null) 
 				{
-					// Camera names are put in without XML escaping; a quote or ampersand makes
-					// LoadXml throw, and then nothing is saved.
-					string item = string.Format("<Camera{0} camName=\"{1}\" foc35mm=\"{2}\"  focReal=\"{3}\"/>", itemIndex, info.sCamName, 
+					// Camera names are escaped, so a quote or ampersand in them is kept.
+					string item = string.Format("<Camera{0} camName=\"{1}\" foc35mm=\"{2}\"  focReal=\"{3}\"/>", itemIndex, System.Security.SecurityElement.Escape(info.sCamName), 
 						(int)Math.Round(info.foc35mm*100, 2), (int)Math.Round(info.focReal*100, 2));
 					sXMLContent += item;
 					itemIndex++;
@@ -122,8 +121,8 @@ namespace Misc
 			}
 			catch 
 			{
+				return false;
 			}		
-			// Always returns true, even when the write fails.
 			return true;
 		}
 

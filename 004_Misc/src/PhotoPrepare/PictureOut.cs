@@ -493,6 +493,10 @@ public partial class PictureOut : System.Windows.Forms.Control
          {
             components.Dispose();
          }
+         if (imgDrwOut!=null)
+            imgDrwOut.Dispose();
+         if (imgDrwProcessed!=null)
+            imgDrwProcessed.Dispose();
       }
       base.Dispose(disposing);
    }
@@ -668,6 +672,7 @@ public partial class PictureOut : System.Windows.Forms.Control
             
             // The stored value is transparency, so 100 minus it is the opacity passed for drawing.
             Utils.DrawImageTransparent(pe.Graphics, imgNewSized, new Point(locLogoRect.Left,locLogoRect.Top), 100 - imageData.logo.logoTransparency);
+            imgNewSized.Dispose();
             }
          }
       
@@ -693,7 +698,10 @@ public partial class PictureOut : System.Windows.Forms.Control
             // same expanded text as the output.
             String strText = imageData.ParseExifString(txtData.txtBody);
             Font txtFont = new Font(txtData.txtFont.FontFamily, szFontPixelSize, txtData.txtFont.Style, GraphicsUnit.Pixel);
-            pe.Graphics.DrawString(strText, txtFont, new SolidBrush(txtData.txtColor), locTextFrame, txtData.txtParams);
+            Brush txtBrush = new SolidBrush(txtData.txtColor);
+            pe.Graphics.DrawString(strText, txtFont, txtBrush, locTextFrame, txtData.txtParams);
+            txtBrush.Dispose();
+            txtFont.Dispose();
             }
          }
       

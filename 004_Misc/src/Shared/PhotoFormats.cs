@@ -47,16 +47,18 @@ namespace Shared
 					return;
 				try
 				{
-					TextReader txtReader = new StreamReader(sFilePath);
-					XmlReaderSettings readerSettings = new XmlReaderSettings();
-					// DTDs are refused and no resolver is set, so the file cannot pull in external
-					// entities.
-					readerSettings.DtdProcessing = DtdProcessing.Prohibit;
-					readerSettings.XmlResolver = null;
-					XmlReader xmlReader = XmlReader.Create(txtReader, readerSettings);
-					XmlSerializer deserializer = new XmlSerializer(typeof(FormatInfo[]));
-					FormatInfo[] arrFormatsInfo = (FormatInfo[])deserializer.Deserialize(xmlReader);
-					txtReader.Close();
+					FormatInfo[] arrFormatsInfo;
+					using (TextReader txtReader = new StreamReader(sFilePath))
+					{
+						XmlReaderSettings readerSettings = new XmlReaderSettings();
+						// DTDs are refused and no resolver is set, so the file cannot pull in external
+						// entities.
+						readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+						readerSettings.XmlResolver = null;
+						XmlReader xmlReader = XmlReader.Create(txtReader, readerSettings);
+						XmlSerializer deserializer = new XmlSerializer(typeof(FormatInfo[]));
+						arrFormatsInfo = (FormatInfo[])deserializer.Deserialize(xmlReader);
+					}
 					
 					for(int i=0; i<arrFormatsInfo.Length; i++ )
 						formatsList.Add(arrFormatsInfo[i]);
@@ -66,7 +68,7 @@ namespace Shared
 				}
 			}
 
-			public void Save()
+			public bool Save()
 			{
 				try
 				{
@@ -76,15 +78,18 @@ namespace Shared
 					for(int i=0; i<formatsList.Count; i++)
 						arrFormatsInfo[i] = formatsList[i] as FormatInfo;
 
-					// StreamWriter overwrites the whole file; an error is ignored silently.
-					TextWriter txtWriter = new StreamWriter(GetXMLFilePath());
-					XmlSerializer serializer = new XmlSerializer(typeof(FormatInfo[]));
-					serializer.Serialize(txtWriter, arrFormatsInfo);
-					txtWriter.Close();
+					// StreamWriter overwrites the whole file; an error gives false.
+					using (TextWriter txtWriter = new StreamWriter(GetXMLFilePath()))
+					{
+						XmlSerializer serializer = new XmlSerializer(typeof(FormatInfo[]));
+						serializer.Serialize(txtWriter, arrFormatsInfo);
+					}
 				}
 				catch
 				{
+					return false;
 				}
+				return true;
 			}
 
 			public void AddFormat(float fWidth, float fHeight, SizingMode szMode, string sFormatName, string sGroup)
