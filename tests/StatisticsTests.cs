@@ -80,6 +80,15 @@ namespace Tests
 					"Megapixel", "0.3Mpx=1", "0.4Mpx=1",
 					"Metering mode", "CenterWeightedAverage=1", "Pattern=1" }, Rows(f));
 			}
+
+			// A folder that is not there ends the scan with a message, and the window is ready.
+			FormMain fMissing = null;
+			List<string> shown = TestUtil.AnswerDialogs(() => fMissing = Start(Path.Combine(m_sDir, "none")));
+			using (fMissing)
+			{
+				Assert.StartsWith("Error: ", Assert.Single(shown));
+				Assert.Equal(new[] { "Aperture", "Camera", "Exposure", "Flash", "Focal length", "Image size", "ISO", "Megapixel", "Metering mode" }, Rows(fMissing));
+			}
 		}
 
 		// S3
@@ -88,9 +97,13 @@ namespace Tests
 		{
 			using (FormMain f = Start(m_sDir))
 			{
+				// From the click on, the scan is busy, so a second click or folder is refused.
+				TestUtil.Call(f, "buttonReparse_Click", null, EventArgs.Empty);
+				Assert.True(TestUtil.Field<FileSearchImpl>(f, "m_fSearch").m_bProcessing);
 				TestUtil.Call(f, "buttonReparse_Click", null, EventArgs.Empty);
 				WaitScan(f);
 				List<string> rows = Rows(f);
+				Assert.Contains("Cam One=2", rows);
 				Assert.Contains("Cam Two=1", rows);
 				Assert.Contains("400=1", rows);
 			}

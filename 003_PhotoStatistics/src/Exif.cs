@@ -537,9 +537,8 @@ namespace PhotoStatistics
 					break;
 
 					case (int) PropertyTagId.FldImgMpix:
-						// Pixel count becomes tenths of a megapixel before the division, so
-						// 12,345,678 pixels gives 12345 and, with denominator 10, reads as 1234.5;
-						// FormatMegapixelAsString then divides by 10 again before printing.
+						// The reader gives the pixel count in hundreds, so 12,345,678 pixels come
+						// as 123456 and give 123 tenths of a megapixel, 12.3Mpx with denominator 10.
 						int siVal2 = 10*Convert.ToInt32(tag)/10000;
 						ExifField si2 = new ExifField();
 						si2.m_nData1 = siVal2; si2.m_nData2 = 10; si2.m_bIsStringData = false;

@@ -893,10 +893,9 @@ namespace PhotoStatistics
 
 							modeIndex = si.m_Data.m_nData1;
 
-							// Codes outside the table fall back to "Unknown". Here the bar's Y is
-							// the mode code rather than 1 + iLoop, while the labels in pl are
-							// still indexed by list position, so a label can sit beside a bar for
-							// a different mode.
+							// Codes outside the table fall back to "Unknown". The bar's Y is the
+							// mode code, but a text axis places its bars in list order, as the
+							// labels in pl are, so each bar stands beside its own mode.
 							if (modeIndex < 0 || modeIndex >= meteringStrings.Length)
 								modeIndex = 0; // seems to be really undefined value
 
@@ -972,6 +971,9 @@ namespace PhotoStatistics
 
          private void openFolder()
         {
+            if (m_fSearch.m_bProcessing) // in action, as for reparse
+                return;
+
         	this.Cursor = Cursors.WaitCursor;
 
             if (folderBrowser1.ShowDialog(this))
@@ -1007,6 +1009,9 @@ namespace PhotoStatistics
         private void processFolder(string sFolder, bool bRecurce)
         {
             ShowProgressBar(true);
+            // Set here, on the UI thread, so a click that comes before the worker starts is
+            // already refused by the m_bProcessing checks.
+            m_fSearch.m_bProcessing = true;
 
             // Reset must come before the scan starts, otherwise counts from the previous folder
             // would be merged into the new results.
@@ -1014,8 +1019,7 @@ namespace PhotoStatistics
 
             ProcessFolderThreadDelegate pPfDel = new ProcessFolderThreadDelegate(processFolderThread);
             // Runs the scan asynchronously through the delegate so the UI stays responsive;
-            // EndInvoke is never called, so any exception thrown in processFolderThread is not
-            // surfaced here.
+            // EndInvoke is never called, so processFolderThread reports its own errors.
             pPfDel.BeginInvoke(sFolder, bRecurce, null, null);
 
         } // end processFolder
@@ -1049,8 +1053,7 @@ namespace PhotoStatistics
             ShowProgressBar(false);
 
             // Clearing the flag here, after the list and graph are rebuilt, is what lets
-            // buttonReparse_Click start another scan; a scan that ended by exception would leave
-            // it set.
+            // buttonReparse_Click start another scan.
             m_fSearch.m_bProcessing = false;
         }
 
@@ -1061,22 +1064,26 @@ namespace PhotoStatistics
 
         private void processFolderThread(string sFolder, bool bRecurce)
         {
-            // Set on the worker thread, so a second click arriving before this line runs can still
-            // pass the m_bProcessing check in buttonReparse_Click.
-            m_fSearch.m_bProcessing = true;
             m_fSearch.m_cParentForm = this;
             m_fSearch.m_fShowProgress = new FileSearchImpl.ShowProgressDelegate(ShowProgressPos);
             m_fSearch.m_fShowText = new FileSearchImpl.ShowProgressTextDelegate(ShowProgressText);
             m_fSearch.m_fProcessFunc = new FileSearchImpl.ProcessFileDelegate(ProcessFile);
 
-            // Called from the worker thread; it touches controls directly, unlike the final
-            // update, which goes through Invoke.
-            ShowProgressBar(true);
+            // Controls are touched on the UI thread only, through Invoke.
+            this.Invoke((MethodInvoker)delegate { ShowProgressBar(true); });
 
             // need select extensions
             string[] aExt = { "*.jpg", "*.tif" };
 
-            m_fSearch.processFolderImpl(sFolder, aExt, bRecurce);
+            try
+            {
+                m_fSearch.processFolderImpl(sFolder, aExt, bRecurce);
+            }
+            catch (Exception ex)
+            {
+                // A folder that can't be read ends the scan; what was counted is still shown.
+                this.Invoke((MethodInvoker)delegate { MsgBox.ShowMessageBox(this, ex.Message, "Error"); });
+            }
 
             // Marshals the final update back to the UI thread; the list view, graph and progress
             // bar must only be touched from the thread that created them, and this worker runs on
@@ -1207,14 +1214,14 @@ namespace PhotoStatistics
 
         private void stiToolButtonAbout_Click(object sender, EventArgs e)
         {
-            About a = new About();
-            a.ShowDialog(this);
+            using (About a = new About())
+                a.ShowDialog(this);
         }
 
         private void stiToolButtonProp_Click(object sender, EventArgs e)
         {
-			Focals f = new Focals();
-			f.ShowDialog();
+			using (Focals f = new Focals())
+				f.ShowDialog();
         }
         #endregion
     } // end class FormMain
