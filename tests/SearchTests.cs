@@ -160,7 +160,7 @@ namespace Tests
 					"c.jpg|640x480|Cam Two||800|4.0|35.0mm|1/125|" + new DateTime(2005, 3, 4, 10, 0, 0).ToString("f"),
 					"IMG_0001.JPG|800x600|Cam One|Snow in the Alps|400|5.6|50.0mm|1/60|" + new DateTime(2006, 1, 2, 18, 0, 0).ToString("f") }, Results(f));
 
-				Search(f, "fnmb < 3 and focal = 18 and exposure < 0.01 and description = \"sea view\" and n_month = 7 and n_day = 14 and n_hour = 9", false);
+				Search(f, "fnmb < 3 and focal = 18 and exposure < 0.01 and description = \"sea view\" and n_month = 7 and n_day = 14 and n_hour = 9 and n_min = 30", false);
 				Assert.Equal(new[] { "a.jpg|640x480|Cam One|Sea view|100|2.8|18.0mm|1/250|" + new DateTime(2005, 7, 14, 9, 30, 0).ToString("f") }, Results(f));
 
 				// A TIFF's own EXIF is read as a JPEG's.
@@ -173,6 +173,12 @@ namespace Tests
 				Search(f, "camera = \"cam two\"", true);
 				Assert.Empty(Results(f));
 				Search(f, "camera = \"CAM TWO\"", false);
+				Assert.Single(Results(f));
+
+				// A listed folder that is gone is told of; the others are still searched.
+				TestUtil.Field<FoldersList>(f, "m_SFoldersList").AddFolder(Path.Combine(m_sDir, "gone"));
+				List<string> shown = TestUtil.AnswerDialogs(() => Search(f, "camera = \"cam two\"", false));
+				Assert.StartsWith("Error: ", Assert.Single(shown));
 				Assert.Single(Results(f));
 
 				Assert.Equal(new[] { "Warning: Expression is not loaded" }, Search(f, "  ", false));
@@ -207,8 +213,10 @@ namespace Tests
 				Assert.StartsWith("c.jpg|", rows[0]);
 				Assert.StartsWith("IMG_0001.JPG|", rows[1]);
 
+				// From the click on, the search is busy, so a second click is refused.
 				TestUtil.Field<CheckBox>(f, "checkUseCaseText").Checked = true;
 				TestUtil.Call(f, "buttonTestSearch_Click", null, EventArgs.Empty);
+				Assert.True(TestUtil.Field<FileSearchImpl>(f, "m_fSearch").m_bProcessing);
 				WaitSearch(f);
 				Assert.Empty(Results(f));
 

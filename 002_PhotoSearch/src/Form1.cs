@@ -940,6 +940,9 @@ namespace PhotoSearch
 
 			this.listViewResults.Items.Clear();
 			ShowProgressBar(true);
+			// Set here, on the UI thread, so a click that comes before the worker starts is
+			// already refused by the search handlers.
+			m_fSearch.m_bProcessing = true;
 
 			System.Collections.Specialized.StringCollection scFolders = new System.Collections.Specialized.StringCollection();
 			for (int n = 0; n < m_SFoldersList.Count; n++)
@@ -956,16 +959,12 @@ namespace PhotoSearch
 
 		private void processFolderThread(System.Collections.Specialized.StringCollection sFolders, bool bRecurce)
 		{
-			// The worker sets the processing flag itself, so a second click that lands before the
-			// worker starts is not blocked by the check in the search handlers.
-			m_fSearch.m_bProcessing = true;
 			m_fSearch.m_cParentForm = this;
 			m_fSearch.m_fShowProgress = new Misc.FileSearchImpl.ShowProgressDelegate(ShowProgressPos);
 			m_fSearch.m_fShowText = new Misc.FileSearchImpl.ShowProgressTextDelegate(ShowProgressText);
 			m_fSearch.m_fProcessFunc = new Misc.FileSearchImpl.ProcessFileDelegate(ProcessFile);
-			// Called from the worker thread while StartSearch already showed the bar; it touches
-			// controls without Invoke.
-			ShowProgressBar(true);
+			// Controls are touched on the UI thread only, through Invoke.
+			this.Invoke((MethodInvoker)delegate { ShowProgressBar(true); });
 			string[] files_ext = { "*.jpg", "*.tif", "*.gif" };
 			for (int n = 0; n < sFolders.Count; n++)
 			{
@@ -973,7 +972,15 @@ namespace PhotoSearch
 				// folders, and anything finer depends on processFolderImpl reading the same flag.
 				if (!m_fSearch.m_bProcessing)
 					break;
-                m_fSearch.processFolderImpl(sFolders[n], files_ext, bRecurce);
+				try
+				{
+					m_fSearch.processFolderImpl(sFolders[n], files_ext, bRecurce);
+				}
+				catch (Exception ex)
+				{
+					// A folder that can't be read is told of, and the other folders are still searched.
+					this.Invoke((MethodInvoker)delegate { Misc.MsgBox.ShowMessageBox(this, ex.Message, "Error"); });
+				}
 			}
 			// Progress reset and flag clearing touch controls, so they go back to the UI thread;
 			// m_bProcessing is cleared here, which re-enables new searches.

@@ -199,6 +199,7 @@ namespace PhotoSearch
 			run_me = run_me.Replace( "n_month"   , n_month.ToString() );
 			run_me = run_me.Replace( "n_day"     , n_day.ToString() );
 			run_me = run_me.Replace( "n_hour"    , n_hour.ToString() );
+			run_me = run_me.Replace( "n_min"     , n_min.ToString() );
 			run_me = run_me.Replace( "description"   , "\"" + EscapeJsString( strDesc ) + "\"" );
 
 			// The cast forces a boolean result to 1 or 0 so RunJSFunc can compare it with 1.
