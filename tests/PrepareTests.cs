@@ -405,6 +405,9 @@ namespace Tests
 			{
 				autoOpen.Checked = false;
 				TestUtil.Field<Button>(top, "stiButtonStart").PerformClick();
+				// The title bar's close is refused while the files are converted.
+				top.Close();
+				Assert.True(top.Visible);
 			}
 			else
 				TestUtil.Field<Button>(top, "stiButtonCancel").PerformClick();
@@ -465,6 +468,14 @@ namespace Tests
 			using (Form1 f = Make(m_sImg))
 			{
 				TestUtil.Call(f, "addImageToList", Path.Combine(m_sDir, "c.jpg"), 1);
+				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiButtonProcessAll_Click", null, EventArgs.Empty));
+				Assert.Equal(new[] { "Warning: Images in the list must have the same pixel size." }, shown);
+			}
+			// A file whose size can't be read counts as another size.
+			File.WriteAllText(Path.Combine(m_sDir, "d.jpg"), "not a photo");
+			using (Form1 f = Make(m_sImg))
+			{
+				TestUtil.Call(f, "addImageToList", Path.Combine(m_sDir, "d.jpg"), 1);
 				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiButtonProcessAll_Click", null, EventArgs.Empty));
 				Assert.Equal(new[] { "Warning: Images in the list must have the same pixel size." }, shown);
 			}

@@ -225,6 +225,14 @@ namespace PhotoPrepare
 			this.Close();
 		}
 
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			// The title bar's close box is refused while converting, as the disabled Close is.
+			if (!stiButtonCancel.Enabled)
+				e.Cancel = true;
+			base.OnClosing(e);
+		}
+
 		private delegate void ProcessFilesThreadDelegate(StringCollection sFilesSrc, StringCollection sFilesDst, bool bPutExif, int nJpegComprLevel);
 		public int jpegCompressionLevel = 90;
 		private int nCountProceed = 0;

@@ -251,6 +251,7 @@ public partial class Form1 : System.Windows.Forms.Form
 		fProcessor.InitList();
 		fProcessor.jpegCompressionLevel = jpegComressionLevel;
 		DialogResult dlgRes = fProcessor.ShowDialog(this);
+		fProcessor.Dispose();
 	}
 
 	private void stiButtonProcessAll_Click(object sender, System.EventArgs e)
@@ -262,8 +263,8 @@ public partial class Form1 : System.Windows.Forms.Form
 		}
 
 		// Cropping or resizing applies one frame geometry to every file, so all listed images must
-		// share one pixel size. Files whose size could not be read have no size column, and
-		// SubItems[1] relies on that column being present.
+		// share one pixel size. Files whose size could not be read have no size column, and count
+		// as a different size.
 		if (pictureData.imageData.imgData.bOnlyCrop || ! pictureData.imageData.imgData.bNoResize) 
 		{
 			// Check - do all images have the same pixel sizes?
@@ -271,7 +272,8 @@ public partial class Form1 : System.Windows.Forms.Form
 			{
 				for (int t=1; t<listViewFiles.Items.Count; t++) 
 				{
-					if (listViewFiles.Items[t].SubItems[1].Text != listViewFiles.Items[0].SubItems[1].Text) 
+					if (listViewFiles.Items[0].SubItems.Count < 2 || listViewFiles.Items[t].SubItems.Count < 2 ||
+						listViewFiles.Items[t].SubItems[1].Text != listViewFiles.Items[0].SubItems[1].Text) 
 					{
 						MsgBox.ShowMessageBox(this, "Images in the list must have the same pixel size.", "Warning");
 						return;
@@ -295,6 +297,7 @@ public partial class Form1 : System.Windows.Forms.Form
 		fProcessor.InitList();
 		fProcessor.jpegCompressionLevel = jpegComressionLevel;
 		fProcessor.ShowDialog(this);
+		fProcessor.Dispose();
 	}
 
 
@@ -692,6 +695,8 @@ public partial class Form1 : System.Windows.Forms.Form
 		this.stiColorBoxText.SelectedColor = txtBlock.txtColor;
 		this.stiCheckBoxFBold.Checked  = txtBlock.txtFont.Bold;
 		this.stiCheckBoxFItalic.Checked = txtBlock.txtFont.Italic;
+		this.stiCheckBoxUnderline.Checked = txtBlock.txtFont.Underline;
+		this.stiCheckBoxStriked.Checked = txtBlock.txtFont.Strikeout;
 
 		// The stored size is shown, not a scaled one, so writing it back through TextChanged keeps
 		// the value the same.

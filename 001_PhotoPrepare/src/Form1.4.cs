@@ -55,14 +55,16 @@ namespace PhotoPrepare
 				{
 					string filePath = GetXMLFilePath();
 
-					System.IO.TextReader textReader = new StreamReader(filePath);
-					System.Xml.Serialization.XmlSerializer serializer = new
-						System.Xml.Serialization.XmlSerializer(typeof(Form1.PhotoPrepareOptions));
-					// Deserializing creates a separate instance. Its values reach this object only
-					// through the copies below, so a new persisted field needs a copy line here as
-					// well.
-					PhotoPrepareOptions optionsDes = (PhotoPrepareOptions)serializer.Deserialize(textReader);
-					textReader.Close();
+					PhotoPrepareOptions optionsDes;
+					using (System.IO.TextReader textReader = new StreamReader(filePath))
+					{
+						System.Xml.Serialization.XmlSerializer serializer = new
+							System.Xml.Serialization.XmlSerializer(typeof(Form1.PhotoPrepareOptions));
+						// Deserializing creates a separate instance. Its values reach this object only
+						// through the copies below, so a new persisted field needs a copy line here as
+						// well.
+						optionsDes = (PhotoPrepareOptions)serializer.Deserialize(textReader);
+					}
 
 					this.bDestFolderAsSource = optionsDes.bDestFolderAsSource;
 					this.bAutoPlaceInSubfolders = optionsDes.bAutoPlaceInSubfolders;
@@ -117,7 +119,7 @@ namespace PhotoPrepare
 			Image imp = Image.FromFile(fileName);
 
 			// масстабирование в размер image-панели
-			if ((float)pictureBoxLogo.Width/(float)pictureBoxLogo.Height <
+			if ((float)panelPct.ClientRectangle.Width/(float)panelPct.ClientRectangle.Height <
 				(float)imp.Width / (float)imp.Height)
 			{
 				pictureBoxLogo.Width = panelPct.ClientRectangle.Width;

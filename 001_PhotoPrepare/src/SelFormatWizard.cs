@@ -469,6 +469,7 @@ namespace PhotoPrepare
 			// A square size counts as landscape.
 			stiRadioOriLandscape.Checked = m_fFormatSize.Width >= m_fFormatSize.Height;
 			stiRadioOriPortrait.Checked = !stiRadioOriLandscape.Checked;
+			m_nOrientation = stiRadioOriLandscape.Checked ? Orientation.Landscape : Orientation.Portrait;
 
 			stiRadioButtonModeNorm.Checked = m_nCurMode == ProcessMode.ModeNormal;
 			stiRadioButtonModeCrop.Checked = m_nCurMode == ProcessMode.ModeCrop;
