@@ -129,7 +129,7 @@ namespace Tests
 					TestUtil.Field<TrackBar>(top, "trackBarJpegLevel").Value = 60;
 					return false;
 				});
-				Assert.Equal(60, TestUtil.Field<int>(f, "jpegComressionLevel"));
+				Assert.Equal(60, TestUtil.Field<int>(f, "jpegCompressionLevel"));
 
 				TestUtil.Call(f, "stiToolButtonRotate_Click", null, EventArgs.Empty);
 				TestUtil.Field<CheckBox>(f, "checkBoxDestAsSource").Checked = false;
@@ -138,7 +138,7 @@ namespace Tests
 			using (Form1 f = Make(""))
 			{
 				Assert.Equal("10.2x15.2 cm", TestUtil.Field<TextBox>(f, "textBoxImgSize").Text);
-				Assert.Equal(60, TestUtil.Field<int>(f, "jpegComressionLevel"));
+				Assert.Equal(60, TestUtil.Field<int>(f, "jpegCompressionLevel"));
 				Assert.False(TestUtil.Field<CheckBox>(f, "checkBoxDestAsSource").Checked);
 			}
 		}
@@ -159,7 +159,7 @@ namespace Tests
 				Assert.Equal(1, files.Items.Count);
 				Assert.Equal("320x200", files.Items[0].SubItems[1].Text);
 
-				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiToolButtonOPenFolder_Click", null, EventArgs.Empty), "OK",
+				TestUtil.AnswerDialogs(() => TestUtil.Call(f, "stiToolButtonOpenFolder_Click", null, EventArgs.Empty), "OK",
 					delegate(Form top) { TestUtil.SelectFolder(top, m_sDir); return false; });
 				List<string> rows = new List<string>();
 				foreach (ListViewItem item in files.Items)

@@ -234,7 +234,7 @@ namespace PhotoPrepare
 		}
 
 		private delegate void ProcessFilesThreadDelegate(StringCollection sFilesSrc, StringCollection sFilesDst, bool bPutExif, int nJpegComprLevel);
-		public int jpegCompressionLevel = 90;
+		public int jpegCompressionLevel = Form1.PhotoPrepareOptions.jpegCompressionDef;
 		private int nCountProceed = 0;
 		private StiCheckBox stiCheckBoxAutoOpen;
 

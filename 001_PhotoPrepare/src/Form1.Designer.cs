@@ -30,7 +30,7 @@ namespace PhotoPrepare
 			this.stiToolButtonGenerate = new Stimulsoft.Controls.StiToolButton();
 			this.stiToolButtonSelFormat = new Stimulsoft.Controls.StiToolButton();
 			this.stiToolButton2 = new Stimulsoft.Controls.StiToolButton();
-			this.stiToolButtonOPenFolder = new Stimulsoft.Controls.StiToolButton();
+			this.stiToolButtonOpenFolder = new Stimulsoft.Controls.StiToolButton();
 			this.stiToolButtonOpen = new Stimulsoft.Controls.StiToolButton();
 			this.stiTabControl1 = new Stimulsoft.Controls.StiTabControl();
 			this.stiTabPage1 = new Stimulsoft.Controls.StiTabPage();
@@ -109,11 +109,11 @@ namespace PhotoPrepare
 			this.stiRadioLogoPosTC = new Stimulsoft.Controls.StiRadioButton();
 			this.label18 = new System.Windows.Forms.Label();
 			this.stiColorLogo = new Stimulsoft.Controls.StiColorBox();
-			this.stiTextBoxLogoMgYDecr = new Stimulsoft.Controls.StiToolButton();
-			this.stiTextBoxLogoMgYIncr = new Stimulsoft.Controls.StiToolButton();
+			this.stiToolButtonLogoMgYDecr = new Stimulsoft.Controls.StiToolButton();
+			this.stiToolButtonLogoMgYIncr = new Stimulsoft.Controls.StiToolButton();
 			this.labelLogoMarginSizeModeY = new System.Windows.Forms.Label();
-			this.stiTextBoxLogoMgXDecr = new Stimulsoft.Controls.StiToolButton();
-			this.stiTextBoxLogoMgXIncr = new Stimulsoft.Controls.StiToolButton();
+			this.stiToolButtonLogoMgXDecr = new Stimulsoft.Controls.StiToolButton();
+			this.stiToolButtonLogoMgXIncr = new Stimulsoft.Controls.StiToolButton();
 			this.labelLogoMarginSizeModeX = new System.Windows.Forms.Label();
 			this.label15 = new System.Windows.Forms.Label();
 			this.stiTextBoxLogoMgY = new Stimulsoft.Controls.StiTextBox();
@@ -127,7 +127,7 @@ namespace PhotoPrepare
 			this.stiToolLogoOutSizeIncr = new Stimulsoft.Controls.StiToolButton();
 			this.stiTextLogoOutSize = new Stimulsoft.Controls.StiTextBox();
 			this.label21 = new System.Windows.Forms.Label();
-			this.trackBarLogoTransap = new System.Windows.Forms.TrackBar();
+			this.trackBarLogoTransparency = new System.Windows.Forms.TrackBar();
 			this.label20 = new System.Windows.Forms.Label();
 			this.label19 = new System.Windows.Forms.Label();
 			this.panelPct = new System.Windows.Forms.Panel();
@@ -180,7 +180,7 @@ namespace PhotoPrepare
 			this.stiGroupBoxText.SuspendLayout();
 			this.stiTabPage3.SuspendLayout();
 			this.stiGroupBox1.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.trackBarLogoTransap)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.trackBarLogoTransparency)).BeginInit();
 			this.panelPct.SuspendLayout();
 			this.stiTabPage4.SuspendLayout();
 			this.stiGroupBoxAdjustment.SuspendLayout();
@@ -202,7 +202,7 @@ namespace PhotoPrepare
 			this.stiToolBar1.Controls.Add(this.stiToolButtonGenerate);
 			this.stiToolBar1.Controls.Add(this.stiToolButtonSelFormat);
 			this.stiToolBar1.Controls.Add(this.stiToolButton2);
-			this.stiToolBar1.Controls.Add(this.stiToolButtonOPenFolder);
+			this.stiToolBar1.Controls.Add(this.stiToolButtonOpenFolder);
 			this.stiToolBar1.Controls.Add(this.stiToolButtonOpen);
 			this.stiToolBar1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.stiToolBar1.DockPadding.Bottom = 3;
@@ -307,19 +307,19 @@ namespace PhotoPrepare
 			this.stiToolButton2.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
 			this.stiToolButton2.TabIndex = 7;
 			// 
-			// stiToolButtonOPenFolder
+			// stiToolButtonOpenFolder
 			// 
-			this.stiToolButtonOPenFolder.Dock = System.Windows.Forms.DockStyle.Left;
-			this.stiToolButtonOPenFolder.Draw3DButton = false;
-			this.stiToolButtonOPenFolder.DropDownMenu = null;
-			this.stiToolButtonOPenFolder.HotDragDrop = false;
-			this.stiToolButtonOPenFolder.Image = ((System.Drawing.Image)(resources.GetObject("stiToolButtonOPenFolder.Image")));
-			this.stiToolButtonOPenFolder.Location = new System.Drawing.Point(34, 3);
-			this.stiToolButtonOPenFolder.Name = "stiToolButtonOPenFolder";
-			this.stiToolButtonOPenFolder.Size = new System.Drawing.Size(22, 18);
-			this.stiToolButtonOPenFolder.TabIndex = 6;
-			this.toolTip.SetToolTip(this.stiToolButtonOPenFolder, "Open all images from the folder");
-			this.stiToolButtonOPenFolder.Click += new System.EventHandler(this.stiToolButtonOPenFolder_Click);
+			this.stiToolButtonOpenFolder.Dock = System.Windows.Forms.DockStyle.Left;
+			this.stiToolButtonOpenFolder.Draw3DButton = false;
+			this.stiToolButtonOpenFolder.DropDownMenu = null;
+			this.stiToolButtonOpenFolder.HotDragDrop = false;
+			this.stiToolButtonOpenFolder.Image = ((System.Drawing.Image)(resources.GetObject("stiToolButtonOpenFolder.Image")));
+			this.stiToolButtonOpenFolder.Location = new System.Drawing.Point(34, 3);
+			this.stiToolButtonOpenFolder.Name = "stiToolButtonOpenFolder";
+			this.stiToolButtonOpenFolder.Size = new System.Drawing.Size(22, 18);
+			this.stiToolButtonOpenFolder.TabIndex = 6;
+			this.toolTip.SetToolTip(this.stiToolButtonOpenFolder, "Open all images from the folder");
+			this.stiToolButtonOpenFolder.Click += new System.EventHandler(this.stiToolButtonOpenFolder_Click);
 			// 
 			// stiToolButtonOpen
 			// 
@@ -1133,11 +1133,11 @@ namespace PhotoPrepare
 			this.stiTabPage3.Controls.Add(this.stiRadioLogoPosTC);
 			this.stiTabPage3.Controls.Add(this.label18);
 			this.stiTabPage3.Controls.Add(this.stiColorLogo);
-			this.stiTabPage3.Controls.Add(this.stiTextBoxLogoMgYDecr);
-			this.stiTabPage3.Controls.Add(this.stiTextBoxLogoMgYIncr);
+			this.stiTabPage3.Controls.Add(this.stiToolButtonLogoMgYDecr);
+			this.stiTabPage3.Controls.Add(this.stiToolButtonLogoMgYIncr);
 			this.stiTabPage3.Controls.Add(this.labelLogoMarginSizeModeY);
-			this.stiTabPage3.Controls.Add(this.stiTextBoxLogoMgXDecr);
-			this.stiTabPage3.Controls.Add(this.stiTextBoxLogoMgXIncr);
+			this.stiTabPage3.Controls.Add(this.stiToolButtonLogoMgXDecr);
+			this.stiTabPage3.Controls.Add(this.stiToolButtonLogoMgXIncr);
 			this.stiTabPage3.Controls.Add(this.labelLogoMarginSizeModeX);
 			this.stiTabPage3.Controls.Add(this.label15);
 			this.stiTabPage3.Controls.Add(this.stiTextBoxLogoMgY);
@@ -1255,27 +1255,27 @@ namespace PhotoPrepare
 			this.stiColorLogo.TabIndex = 58;
 			this.stiColorLogo.SelectedIndexChanged += new System.EventHandler(this.stiColorLogo_SelectedIndexChanged);
 			// 
-			// stiTextBoxLogoMgYDecr
+			// stiToolButtonLogoMgYDecr
 			// 
-			this.stiTextBoxLogoMgYDecr.Draw3DButton = false;
-			this.stiTextBoxLogoMgYDecr.DropDownMenu = null;
-			this.stiTextBoxLogoMgYDecr.HotDragDrop = false;
-			this.stiTextBoxLogoMgYDecr.Location = new System.Drawing.Point(128, 267);
-			this.stiTextBoxLogoMgYDecr.Name = "stiTextBoxLogoMgYDecr";
-			this.stiTextBoxLogoMgYDecr.Size = new System.Drawing.Size(16, 9);
-			this.stiTextBoxLogoMgYDecr.TabIndex = 56;
-			this.stiTextBoxLogoMgYDecr.Click += new System.EventHandler(this.stiTextBoxLogoMgYDecr_Click);
+			this.stiToolButtonLogoMgYDecr.Draw3DButton = false;
+			this.stiToolButtonLogoMgYDecr.DropDownMenu = null;
+			this.stiToolButtonLogoMgYDecr.HotDragDrop = false;
+			this.stiToolButtonLogoMgYDecr.Location = new System.Drawing.Point(128, 267);
+			this.stiToolButtonLogoMgYDecr.Name = "stiToolButtonLogoMgYDecr";
+			this.stiToolButtonLogoMgYDecr.Size = new System.Drawing.Size(16, 9);
+			this.stiToolButtonLogoMgYDecr.TabIndex = 56;
+			this.stiToolButtonLogoMgYDecr.Click += new System.EventHandler(this.stiToolButtonLogoMgYDecr_Click);
 			// 
-			// stiTextBoxLogoMgYIncr
+			// stiToolButtonLogoMgYIncr
 			// 
-			this.stiTextBoxLogoMgYIncr.Draw3DButton = false;
-			this.stiTextBoxLogoMgYIncr.DropDownMenu = null;
-			this.stiTextBoxLogoMgYIncr.HotDragDrop = false;
-			this.stiTextBoxLogoMgYIncr.Location = new System.Drawing.Point(128, 256);
-			this.stiTextBoxLogoMgYIncr.Name = "stiTextBoxLogoMgYIncr";
-			this.stiTextBoxLogoMgYIncr.Size = new System.Drawing.Size(16, 9);
-			this.stiTextBoxLogoMgYIncr.TabIndex = 55;
-			this.stiTextBoxLogoMgYIncr.Click += new System.EventHandler(this.stiTextBoxLogoMgYIncr_Click);
+			this.stiToolButtonLogoMgYIncr.Draw3DButton = false;
+			this.stiToolButtonLogoMgYIncr.DropDownMenu = null;
+			this.stiToolButtonLogoMgYIncr.HotDragDrop = false;
+			this.stiToolButtonLogoMgYIncr.Location = new System.Drawing.Point(128, 256);
+			this.stiToolButtonLogoMgYIncr.Name = "stiToolButtonLogoMgYIncr";
+			this.stiToolButtonLogoMgYIncr.Size = new System.Drawing.Size(16, 9);
+			this.stiToolButtonLogoMgYIncr.TabIndex = 55;
+			this.stiToolButtonLogoMgYIncr.Click += new System.EventHandler(this.stiToolButtonLogoMgYIncr_Click);
 			// 
 			// labelLogoMarginSizeModeY
 			// 
@@ -1286,27 +1286,27 @@ namespace PhotoPrepare
 			this.labelLogoMarginSizeModeY.Text = "cm";
 			this.labelLogoMarginSizeModeY.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// stiTextBoxLogoMgXDecr
+			// stiToolButtonLogoMgXDecr
 			// 
-			this.stiTextBoxLogoMgXDecr.Draw3DButton = false;
-			this.stiTextBoxLogoMgXDecr.DropDownMenu = null;
-			this.stiTextBoxLogoMgXDecr.HotDragDrop = false;
-			this.stiTextBoxLogoMgXDecr.Location = new System.Drawing.Point(128, 243);
-			this.stiTextBoxLogoMgXDecr.Name = "stiTextBoxLogoMgXDecr";
-			this.stiTextBoxLogoMgXDecr.Size = new System.Drawing.Size(16, 9);
-			this.stiTextBoxLogoMgXDecr.TabIndex = 53;
-			this.stiTextBoxLogoMgXDecr.Click += new System.EventHandler(this.stiTextBoxLogoMgXDecr_Click);
+			this.stiToolButtonLogoMgXDecr.Draw3DButton = false;
+			this.stiToolButtonLogoMgXDecr.DropDownMenu = null;
+			this.stiToolButtonLogoMgXDecr.HotDragDrop = false;
+			this.stiToolButtonLogoMgXDecr.Location = new System.Drawing.Point(128, 243);
+			this.stiToolButtonLogoMgXDecr.Name = "stiToolButtonLogoMgXDecr";
+			this.stiToolButtonLogoMgXDecr.Size = new System.Drawing.Size(16, 9);
+			this.stiToolButtonLogoMgXDecr.TabIndex = 53;
+			this.stiToolButtonLogoMgXDecr.Click += new System.EventHandler(this.stiToolButtonLogoMgXDecr_Click);
 			// 
-			// stiTextBoxLogoMgXIncr
+			// stiToolButtonLogoMgXIncr
 			// 
-			this.stiTextBoxLogoMgXIncr.Draw3DButton = false;
-			this.stiTextBoxLogoMgXIncr.DropDownMenu = null;
-			this.stiTextBoxLogoMgXIncr.HotDragDrop = false;
-			this.stiTextBoxLogoMgXIncr.Location = new System.Drawing.Point(128, 232);
-			this.stiTextBoxLogoMgXIncr.Name = "stiTextBoxLogoMgXIncr";
-			this.stiTextBoxLogoMgXIncr.Size = new System.Drawing.Size(16, 9);
-			this.stiTextBoxLogoMgXIncr.TabIndex = 52;
-			this.stiTextBoxLogoMgXIncr.Click += new System.EventHandler(this.stiTextBoxLogoMgXIncr_Click);
+			this.stiToolButtonLogoMgXIncr.Draw3DButton = false;
+			this.stiToolButtonLogoMgXIncr.DropDownMenu = null;
+			this.stiToolButtonLogoMgXIncr.HotDragDrop = false;
+			this.stiToolButtonLogoMgXIncr.Location = new System.Drawing.Point(128, 232);
+			this.stiToolButtonLogoMgXIncr.Name = "stiToolButtonLogoMgXIncr";
+			this.stiToolButtonLogoMgXIncr.Size = new System.Drawing.Size(16, 9);
+			this.stiToolButtonLogoMgXIncr.TabIndex = 52;
+			this.stiToolButtonLogoMgXIncr.Click += new System.EventHandler(this.stiToolButtonLogoMgXIncr_Click);
 			// 
 			// labelLogoMarginSizeModeX
 			// 
@@ -1371,7 +1371,7 @@ namespace PhotoPrepare
 			this.stiGroupBox1.Controls.Add(this.stiToolLogoOutSizeIncr);
 			this.stiGroupBox1.Controls.Add(this.stiTextLogoOutSize);
 			this.stiGroupBox1.Controls.Add(this.label21);
-			this.stiGroupBox1.Controls.Add(this.trackBarLogoTransap);
+			this.stiGroupBox1.Controls.Add(this.trackBarLogoTransparency);
 			this.stiGroupBox1.Controls.Add(this.label20);
 			this.stiGroupBox1.Controls.Add(this.label19);
 			this.stiGroupBox1.Controls.Add(this.panelPct);
@@ -1449,17 +1449,17 @@ namespace PhotoPrepare
 			this.label21.Text = "Output size:";
 			this.label21.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// trackBarLogoTransap
+			// trackBarLogoTransparency
 			// 
-			this.trackBarLogoTransap.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-			this.trackBarLogoTransap.Location = new System.Drawing.Point(8, 424);
-			this.trackBarLogoTransap.Maximum = 100;
-			this.trackBarLogoTransap.Name = "trackBarLogoTransap";
-			this.trackBarLogoTransap.Size = new System.Drawing.Size(168, 45);
-			this.trackBarLogoTransap.SmallChange = 5;
-			this.trackBarLogoTransap.TabIndex = 7;
-			this.trackBarLogoTransap.TickFrequency = 5;
-			this.trackBarLogoTransap.Scroll += new System.EventHandler(this.trackBarLogoTransap_Scroll);
+			this.trackBarLogoTransparency.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+			this.trackBarLogoTransparency.Location = new System.Drawing.Point(8, 424);
+			this.trackBarLogoTransparency.Maximum = 100;
+			this.trackBarLogoTransparency.Name = "trackBarLogoTransparency";
+			this.trackBarLogoTransparency.Size = new System.Drawing.Size(168, 45);
+			this.trackBarLogoTransparency.SmallChange = 5;
+			this.trackBarLogoTransparency.TabIndex = 7;
+			this.trackBarLogoTransparency.TickFrequency = 5;
+			this.trackBarLogoTransparency.Scroll += new System.EventHandler(this.trackBarLogoTransparency_Scroll);
 			// 
 			// label20
 			// 
@@ -1928,7 +1928,7 @@ namespace PhotoPrepare
 			this.stiGroupBoxText.ResumeLayout(false);
 			this.stiTabPage3.ResumeLayout(false);
 			this.stiGroupBox1.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.trackBarLogoTransap)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.trackBarLogoTransparency)).EndInit();
 			this.panelPct.ResumeLayout(false);
 			this.stiTabPage4.ResumeLayout(false);
 			this.stiGroupBoxAdjustment.ResumeLayout(false);

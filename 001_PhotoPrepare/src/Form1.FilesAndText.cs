@@ -249,7 +249,7 @@ public partial class Form1 : System.Windows.Forms.Form
 		FilesProcessing fProcessor = new FilesProcessing(pictureData);
 		fProcessor.AddItem(fItem);
 		fProcessor.InitList();
-		fProcessor.jpegCompressionLevel = jpegComressionLevel;
+		fProcessor.jpegCompressionLevel = jpegCompressionLevel;
 		DialogResult dlgRes = fProcessor.ShowDialog(this);
 		fProcessor.Dispose();
 	}
@@ -295,7 +295,7 @@ public partial class Form1 : System.Windows.Forms.Form
 			fProcessor.AddItem(fItem);
 		}
 		fProcessor.InitList();
-		fProcessor.jpegCompressionLevel = jpegComressionLevel;
+		fProcessor.jpegCompressionLevel = jpegCompressionLevel;
 		fProcessor.ShowDialog(this);
 		fProcessor.Dispose();
 	}

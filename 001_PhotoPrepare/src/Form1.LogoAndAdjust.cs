@@ -232,7 +232,7 @@ namespace PhotoPrepare
 		}
 
 		// смещение логотипа
-		private void stiTextBoxLogoMgXIncr_Click(object sender, System.EventArgs e)
+		private void stiToolButtonLogoMgXIncr_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -255,7 +255,7 @@ namespace PhotoPrepare
 			}
 		}
 
-		private void stiTextBoxLogoMgXDecr_Click(object sender, System.EventArgs e)
+		private void stiToolButtonLogoMgXDecr_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -294,7 +294,7 @@ namespace PhotoPrepare
 			}
 		}
 
-		private void stiTextBoxLogoMgYIncr_Click(object sender, System.EventArgs e)
+		private void stiToolButtonLogoMgYIncr_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -314,7 +314,7 @@ namespace PhotoPrepare
 			}
 		}
 
-		private void stiTextBoxLogoMgYDecr_Click(object sender, System.EventArgs e)
+		private void stiToolButtonLogoMgYDecr_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -334,9 +334,9 @@ namespace PhotoPrepare
 			}
 		}
 
-		private void trackBarLogoTransap_Scroll(object sender, System.EventArgs e)
+		private void trackBarLogoTransparency_Scroll(object sender, System.EventArgs e)
 		{
-			pictureData.imageData.logo.logoTransparency = trackBarLogoTransap.Value;
+			pictureData.imageData.logo.logoTransparency = trackBarLogoTransparency.Value;
 			pictureData.Invalidate();
 		}
 
@@ -699,13 +699,13 @@ namespace PhotoPrepare
 		{
 			Options dlg = new Options();
 			// The stored compression level changes only when the dialog is confirmed with OK.
-			dlg.SetJpegCompressionVal(jpegComressionLevel);
+			dlg.SetJpegCompressionVal(jpegCompressionLevel);
 
 			DialogResult dlgResult = dlg.ShowDialog(this);
 
 			if (dlgResult == DialogResult.OK)
 			{
-				jpegComressionLevel = dlg.GetJpegCompressionVal();
+				jpegCompressionLevel = dlg.GetJpegCompressionVal();
 			}
 		}
 
@@ -720,7 +720,7 @@ namespace PhotoPrepare
 			addImageToList();
 		}
 
-		private void stiToolButtonOPenFolder_Click(object sender, System.EventArgs e)
+		private void stiToolButtonOpenFolder_Click(object sender, System.EventArgs e)
 		{
 			addImagesToList();
 		}

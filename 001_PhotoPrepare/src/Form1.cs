@@ -65,7 +65,7 @@ public partial class Form1 : Form {
     private CheckBox checkBoxAutoPlace;
     private TextBox textBoxPhotoTxt;
     private ToolTip toolTip;
-    private StiToolButton stiToolButtonOPenFolder;
+    private StiToolButton stiToolButtonOpenFolder;
     private StiToolButton stiToolButton2;
     private StiToolButton stiToolButtonGenerate;
     private StiToolButton stiToolButtonTextLT;
@@ -76,7 +76,7 @@ public partial class Form1 : Form {
     private StiToolButton stiToolButtonTextBR;
     private StiToolButton stiToolButtonCD;
     private StiToolButton stiToolButtonRotate;
-    int jpegComressionLevel;
+    int jpegCompressionLevel;
     TextBox textBoxImgSize;
     PictureOut pictureData;
     StiToolButton stiToolButtonAddImg;
@@ -134,15 +134,15 @@ public partial class Form1 : Form {
     StiRadioButton stiRadioLogoPosTR;
     StiRadioButton stiRadioLogoPosTC;
     Label label20;
-    TrackBar trackBarLogoTransap;
+    TrackBar trackBarLogoTransparency;
     Label label21;
     StiTextBox stiTextLogoOutSize;
     StiToolButton stiToolLogoOutSizeIncr;
     StiToolButton stiToolLogoOutSizeDecr;
-    StiToolButton stiTextBoxLogoMgYDecr;
-    StiToolButton stiTextBoxLogoMgYIncr;
-    StiToolButton stiTextBoxLogoMgXDecr;
-    StiToolButton stiTextBoxLogoMgXIncr;
+    StiToolButton stiToolButtonLogoMgYDecr;
+    StiToolButton stiToolButtonLogoMgYIncr;
+    StiToolButton stiToolButtonLogoMgXDecr;
+    StiToolButton stiToolButtonLogoMgXIncr;
     StiButton stiButtonHideLogo;
     StiGroupBox stiGroupBoxAdjustment;
     Label label24;
@@ -206,7 +206,7 @@ public partial class Form1 : Form {
             checkBoxDestAsSource.Checked = curOptions.bDestFolderAsSource;
             checkBoxAutoPlace.Checked = curOptions.bAutoPlaceInSubfolders;
             stiCheckBoxFixFrame.Checked = curOptions.bFixFrame;
-            jpegComressionLevel = curOptions.jpegCompression;
+            jpegCompressionLevel = curOptions.jpegCompression;
             // These three controls pick or open a separate destination, so they are only usable
             // when output does not go beside the source file. The same rule must hold wherever the
             // check box changes.
@@ -247,7 +247,7 @@ public partial class Form1 : Form {
             curOptions.bDestFolderAsSource = checkBoxDestAsSource.Checked;
             curOptions.bAutoPlaceInSubfolders = checkBoxAutoPlace.Checked;
             curOptions.bFixFrame = stiCheckBoxFixFrame.Checked;
-            curOptions.jpegCompression = jpegComressionLevel;
+            curOptions.jpegCompression = jpegCompressionLevel;
         curOptions.bNoResize = pictureData.imageData.imgData.bNoResize;
         curOptions.bOnlyCrop = pictureData.imageData.imgData.bOnlyCrop;
         curOptions.SaveOptions();

@@ -611,14 +611,14 @@ namespace PhotoPrepare
 
 			double fW = 0, fH = 0;		
 			string sTempD = @""+ Shared.PhotoFormats.FormatInfo.divider;
-			Regex rDevide = new Regex(sTempD);
-			string[] words = rDevide.Split(m.Value);
+			Regex rDivide = new Regex(sTempD);
+			string[] words = rDivide.Split(m.Value);
 			if (words.Length == 2)
 			{
 				try
 				{
-					fW = Convert.ToDouble(words[0].ToString());
-					fH = Convert.ToDouble(words[1].ToString());
+					fW = Convert.ToDouble(words[0]);
+					fH = Convert.ToDouble(words[1]);
 				} 
 				catch {}
 			}
@@ -635,7 +635,7 @@ namespace PhotoPrepare
 			
 			if (words.Length >= 2)
 			{
-				string sSizeMode = words[1].ToString();
+				string sSizeMode = words[1];
 				Shared.PhotoFormats.SizingMode[] mode = 
 					new Shared.PhotoFormats.SizingMode[3];
 				mode[0] = Shared.PhotoFormats.SizingMode.SizeCm;
