@@ -206,7 +206,7 @@ namespace Tests
 			{
 				TestUtil.Field<TextBox>(f, "textBoxCamera").Text = "TWO";
 				TestUtil.Field<TextBox>(f, "textBoxDescription").Text = "alps";
-				TestUtil.Call(f, "buttonTestSearch_Click", null, EventArgs.Empty);
+				TestUtil.Call(f, "buttonTextSearch_Click", null, EventArgs.Empty);
 				WaitSearch(f);
 				List<string> rows = Results(f);
 				Assert.Equal(2, rows.Count);
@@ -215,14 +215,14 @@ namespace Tests
 
 				// From the click on, the search is busy, so a second click is refused.
 				TestUtil.Field<CheckBox>(f, "checkUseCaseText").Checked = true;
-				TestUtil.Call(f, "buttonTestSearch_Click", null, EventArgs.Empty);
+				TestUtil.Call(f, "buttonTextSearch_Click", null, EventArgs.Empty);
 				Assert.True(TestUtil.Field<FileSearchImpl>(f, "m_fSearch").m_bProcessing);
 				WaitSearch(f);
 				Assert.Empty(Results(f));
 
 				TestUtil.Field<TextBox>(f, "textBoxCamera").Text = "";
 				TestUtil.Field<TextBox>(f, "textBoxDescription").Text = " ";
-				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "buttonTestSearch_Click", null, EventArgs.Empty));
+				List<string> shown = TestUtil.AnswerDialogs(() => TestUtil.Call(f, "buttonTextSearch_Click", null, EventArgs.Empty));
 				Assert.Equal(new[] { "Warning: Expression is not loaded" }, shown);
 			}
 		}

@@ -355,7 +355,7 @@ namespace PhotoSearch
 			this.buttonTextSearch.Size = new System.Drawing.Size(88, 24);
 			this.buttonTextSearch.TabIndex = 3;
 			this.buttonTextSearch.Text = "Start search";
-			this.buttonTextSearch.Click += new System.EventHandler(this.buttonTestSearch_Click);
+			this.buttonTextSearch.Click += new System.EventHandler(this.buttonTextSearch_Click);
 			// 
 			// label3
 			// 
@@ -905,7 +905,7 @@ namespace PhotoSearch
 			StartSearch(SearchType.LogicSearch);
 		}
 
-		private void buttonTestSearch_Click(object sender, System.EventArgs e)
+		private void buttonTextSearch_Click(object sender, System.EventArgs e)
 		{
 			if (m_fSearch.m_bProcessing)
 				return;
@@ -930,7 +930,7 @@ namespace PhotoSearch
 			StartSearch(SearchType.TextSearch);
 		}
 
-		private delegate void ProcessFolderThreadDelegate (System.Collections.Specialized.StringCollection sFolder, bool bRecurce);
+		private delegate void ProcessFolderThreadDelegate (System.Collections.Specialized.StringCollection sFolder, bool bRecurse);
 
 		private void StartSearch(SearchType s_type)
 		{
@@ -957,7 +957,7 @@ namespace PhotoSearch
 			thr.BeginInvoke(scFolders, true, null, null);
 		}
 
-		private void processFolderThread(System.Collections.Specialized.StringCollection sFolders, bool bRecurce)
+		private void processFolderThread(System.Collections.Specialized.StringCollection sFolders, bool bRecurse)
 		{
 			m_fSearch.m_cParentForm = this;
 			m_fSearch.m_fShowProgress = new Misc.FileSearchImpl.ShowProgressDelegate(ShowProgressPos);
@@ -974,7 +974,7 @@ namespace PhotoSearch
 					break;
 				try
 				{
-					m_fSearch.processFolderImpl(sFolders[n], files_ext, bRecurce);
+					m_fSearch.processFolderImpl(sFolders[n], files_ext, bRecurse);
 				}
 				catch (Exception ex)
 				{

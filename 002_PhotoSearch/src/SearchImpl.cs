@@ -133,48 +133,48 @@ namespace PhotoSearch
 			float fExposure = 0;
             
 
-			ExifReader.ExifField famCamera = er.GetField(ExifReader.ExifPropertyTagId.ExifModel);
-			if( famCamera.IsLoaded() )
+			ExifReader.ExifField fldCamera = er.GetField(ExifReader.ExifPropertyTagId.ExifModel);
+			if( fldCamera.IsLoaded() )
 			{
-				strCamera = famCamera.m_sData;
+				strCamera = fldCamera.m_sData;
 				if( m_bUseCase == false )
 				{
 					strCamera = strCamera.ToLower();
 				}
 			}
 			
-			ExifReader.ExifField famISO = er.GetField(ExifReader.ExifPropertyTagId.ExifISOSpeed);
-			if( famISO.IsLoaded() )
+			ExifReader.ExifField fldISO = er.GetField(ExifReader.ExifPropertyTagId.ExifISOSpeed);
+			if( fldISO.IsLoaded() )
 			{
 				// Integer division of the rational value; a zero denominator throws before
 				// evaluation starts.
-				n_ISO = famISO.m_nData1 / famISO.m_nData2;
+				n_ISO = fldISO.m_nData1 / fldISO.m_nData2;
 			}
 
-			ExifReader.ExifField famFnmb = er.GetField(ExifReader.ExifPropertyTagId.ExifAperture);
-			if( famFnmb.IsLoaded() )
+			ExifReader.ExifField fldFnmb = er.GetField(ExifReader.ExifPropertyTagId.ExifAperture);
+			if( fldFnmb.IsLoaded() )
 			{
-				fFnmb = ((float)(famFnmb.m_nData1)) / ((float)(famFnmb.m_nData2));
+				fFnmb = ((float)(fldFnmb.m_nData1)) / ((float)(fldFnmb.m_nData2));
 			}
 
 			fFocal = er.GetFocal();
 		
-			ExifReader.ExifField famExposTime = er.GetField(ExifReader.ExifPropertyTagId.ExifExposureTime);
-			if( famExposTime.IsLoaded() )
+			ExifReader.ExifField fldExposTime = er.GetField(ExifReader.ExifPropertyTagId.ExifExposureTime);
+			if( fldExposTime.IsLoaded() )
 			{
-				fExposure = ((float)(famExposTime.m_nData1)) / ((float)(famExposTime.m_nData2));
+				fExposure = ((float)(fldExposTime.m_nData1)) / ((float)(fldExposTime.m_nData2));
 			}
 
-			ExifReader.ExifField famDateTime = er.GetField(ExifReader.ExifPropertyTagId.ExifDTOrig);
-			if( famDateTime.IsLoaded() )
+			ExifReader.ExifField fldDateTime = er.GetField(ExifReader.ExifPropertyTagId.ExifDTOrig);
+			if( fldDateTime.IsLoaded() )
 			{
-				ExifReader.ExtractDateFromExifString( famDateTime.m_sData, ref n_year, ref n_month, ref n_day, ref n_hour, ref n_min );
+				ExifReader.ExtractDateFromExifString( fldDateTime.m_sData, ref n_year, ref n_month, ref n_day, ref n_hour, ref n_min );
 			}
 
-			ExifReader.ExifField famDescription = er.GetField(ExifReader.ExifPropertyTagId.ExifUserComment);
-			if( famDescription.IsLoaded() && famDescription.m_sData.Length != 0 )
+			ExifReader.ExifField fldDescription = er.GetField(ExifReader.ExifPropertyTagId.ExifUserComment);
+			if( fldDescription.IsLoaded() && fldDescription.m_sData.Length != 0 )
 			{
-				strDesc = famDescription.m_sData;
+				strDesc = fldDescription.m_sData;
 			}
 			else
 			{

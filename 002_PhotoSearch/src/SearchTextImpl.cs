@@ -23,17 +23,17 @@ namespace PhotoSearch
 			string searchCamera = m_sCamera;
 			string searchDesc	= m_sDescription;
 
-			ExifReader.ExifField famCamera = er.GetField( ExifReader.ExifPropertyTagId.ExifModel );
-			if( famCamera.IsLoaded() )
+			ExifReader.ExifField fldCamera = er.GetField( ExifReader.ExifPropertyTagId.ExifModel );
+			if( fldCamera.IsLoaded() )
 			{
-				strCamera = famCamera.m_sData;
+				strCamera = fldCamera.m_sData;
 			}
 
-			ExifReader.ExifField famDescription = er.GetField( ExifReader.ExifPropertyTagId.ExifUserComment);
+			ExifReader.ExifField fldDescription = er.GetField( ExifReader.ExifPropertyTagId.ExifUserComment);
 
-			if( famDescription.IsLoaded() && famDescription.m_sData.Length != 0 )
+			if( fldDescription.IsLoaded() && fldDescription.m_sData.Length != 0 )
 			{
-			    strDesc = famDescription.m_sData;
+			    strDesc = fldDescription.m_sData;
 			}
 			else
 			{
