@@ -155,7 +155,7 @@ namespace Tests
 		{
 			using (FormMain f = Start(m_sDir))
 			{
-				ZedGraphControl z = TestUtil.Field<ZedGraphControl>(f, "z1");
+				ZedGraphControl z = TestUtil.Field<ZedGraphControl>(f, "zedGraph");
 				ComboBox combo = TestUtil.Field<ComboBox>(f, "comboBoxGraphType");
 				Assert.Equal(9, combo.Items.Count);
 

@@ -55,9 +55,9 @@ namespace PhotoStatistics
 			switch ((PropertyTagType) item.Type)
 			{
 				case PropertyTagType.ASCII:
-					ASCIIEncoding encoding1 = new ASCIIEncoding();
+					ASCIIEncoding encoding = new ASCIIEncoding();
 					// Convert from ASCII encoding to Unicode encoding
-					m_sData = encoding1.GetString( item.Value , 0, item.Len-1);  
+					m_sData = encoding.GetString( item.Value , 0, item.Len-1);  
 					m_bIsStringData = true;
 					break;
 
@@ -77,15 +77,15 @@ namespace PhotoStatistics
 					break;
 
 				case PropertyTagType.Long:
-					uint[] numArray1 = new uint[item.Len / 4];
-					for (int index = 0; index < numArray1.Length; index++)
+					uint[] longValues = new uint[item.Len / 4];
+					for (int index = 0; index < longValues.Length; index++)
 					{
-						numArray1[index] = BitConverter.ToUInt32(item.Value, index * 4);
+						longValues[index] = BitConverter.ToUInt32(item.Value, index * 4);
 					}
 
-					if (numArray1.Length == 1)
+					if (longValues.Length == 1)
 					{
-						m_nData1 = (int)numArray1[0];
+						m_nData1 = (int)longValues[0];
 					}
 					else
 					{
@@ -96,14 +96,14 @@ namespace PhotoStatistics
 					break;
 
 				case PropertyTagType.Short:
-					ushort[] numArray4 = new ushort[item.Len / 2];
-					for (int index = 0; index < numArray4.Length; index++)
+					ushort[] shortValues = new ushort[item.Len / 2];
+					for (int index = 0; index < shortValues.Length; index++)
 					{
-						numArray4[index] = BitConverter.ToUInt16(item.Value, index * 2);
+						shortValues[index] = BitConverter.ToUInt16(item.Value, index * 2);
 					}
-					if (numArray4.Length == 1)
+					if (shortValues.Length == 1)
 					{
-						m_nData1 = numArray4[0];
+						m_nData1 = shortValues[0];
 					}
 					else
 					{
@@ -114,14 +114,14 @@ namespace PhotoStatistics
 					break;
 
 				case PropertyTagType.SLONG:
-					int[] numArray2 = new int[item.Len / 4];
-					for (int index = 0; index < numArray2.Length; index++)
+					int[] slongValues = new int[item.Len / 4];
+					for (int index = 0; index < slongValues.Length; index++)
 					{
-						numArray2[index] = BitConverter.ToInt32(item.Value, index * 4);
+						slongValues[index] = BitConverter.ToInt32(item.Value, index * 4);
 					}
-					if (numArray2.Length == 1)
+					if (slongValues.Length == 1)
 					{
-						m_nData1 = numArray2[0];
+						m_nData1 = slongValues[0];
 					}
 					else
 					{
@@ -351,8 +351,8 @@ namespace PhotoStatistics
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
 					string data = FormatApertureAsString(si.m_Data.m_nData1, si.m_Data.m_nData2);
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -365,8 +365,8 @@ namespace PhotoStatistics
 				if (iArray[iArray.Count - i - 1] is StatItem)
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
-					ListViewItem itemO = lview.Items.Add(si.m_Data.m_sData);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(si.m_Data.m_sData);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 	
@@ -380,8 +380,8 @@ namespace PhotoStatistics
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
 					string data = ExifReader.FormatShutterAsString(si.m_Data.m_nData1, si.m_Data.m_nData2);
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -394,8 +394,8 @@ namespace PhotoStatistics
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
 					string data = (si.m_Data.m_nData1 != 0)? "Flash fired":"Flash did not fire";
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -408,8 +408,8 @@ namespace PhotoStatistics
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
 					string data = FormatFocalLengthAsString(si.m_Data.m_nData1, si.m_Data.m_nData2);
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -424,8 +424,8 @@ namespace PhotoStatistics
 					int v1 = si.m_Data.m_nData1;
 					// Bucket j covers sizes from j up to j+1 MiB, as produced in GetFileStat.
 					string data = (v1 < 20)? string.Format("{0}-{1}Mb", v1, v1+1)  : "More than 20Mb";
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -437,8 +437,8 @@ namespace PhotoStatistics
 				if (iArray[iArray.Count - i - 1] is StatItem)
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
-					ListViewItem itemO = lview.Items.Add(si.m_Data.m_nData1.ToString());
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(si.m_Data.m_nData1.ToString());
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -451,8 +451,8 @@ namespace PhotoStatistics
 				{
 					StatItem si = (StatItem) iArray[iArray.Count - i - 1];
 					string data = FormatMegapixelAsString(si.m_Data.m_nData1, si.m_Data.m_nData2);
-					ListViewItem itemO = lview.Items.Add(data);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(data);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 
@@ -468,8 +468,8 @@ namespace PhotoStatistics
 					int idx = si.m_Data.m_nData1;
 					// Out-of-range metering codes are shown as "Unknown" rather than throwing.
 					if (idx < 0 || idx >= dataArray.Length) idx = 0;
-					ListViewItem itemO = lview.Items.Add(dataArray[idx]);
-					itemO.SubItems.Add(si.m_nCount.ToString());
+					ListViewItem lvItem = lview.Items.Add(dataArray[idx]);
+					lvItem.SubItems.Add(si.m_nCount.ToString());
 				}
 			}
 		}

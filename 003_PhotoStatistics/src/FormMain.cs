@@ -42,7 +42,7 @@ namespace PhotoStatistics
 
 		private System.Windows.Forms.ComboBox comboBoxGraphType;
 
-		private ZedGraph.ZedGraphControl z1;
+		private ZedGraph.ZedGraphControl zedGraph;
 
 		private System.Windows.Forms.ContextMenu contextMenuClpSelect;
 
@@ -64,7 +64,7 @@ namespace PhotoStatistics
 
         const string empty_fld = "not selected";
 
-        private delegate void ProcessFolderThreadDelegate(string sFolder, bool bRecurce);
+        private delegate void ProcessFolderThreadDelegate(string sFolder, bool bRecurse);
 		private bool bFirstRun = true;
 
         private delegate void EndThreadUpdateDelegate();
@@ -99,9 +99,9 @@ namespace PhotoStatistics
 
             photoUtilsImpl = new PhotoUtils();
 
-            z1.GraphPane.Title.Text = "Data not loaded";
-            z1.GraphPane.XAxis.Title.Text = "";
-            z1.GraphPane.YAxis.Title.Text = "";
+            zedGraph.GraphPane.Title.Text = "Data not loaded";
+            zedGraph.GraphPane.XAxis.Title.Text = "";
+            zedGraph.GraphPane.YAxis.Title.Text = "";
 
             folderBrowser1 = new Misc.Windows.Forms.ShellFolderBrowser();
 
@@ -109,7 +109,7 @@ namespace PhotoStatistics
 
             // A one-point placeholder bar is created so zBar is never null; PrepareOutGraph and
             // ClearGraph clear it and refill it.
-            zBar = z1.GraphPane.AddBar("", d, d, Color.Green);
+            zBar = zedGraph.GraphPane.AddBar("", d, d, Color.Green);
 
             // show init folder path in edit control
             textFolder.Text = sInitFolder;
@@ -161,7 +161,7 @@ namespace PhotoStatistics
 			this.buttonReparse1 = new System.Windows.Forms.Button();
 			this.comboBoxGraphType = new System.Windows.Forms.ComboBox();
 			this.label2 = new System.Windows.Forms.Label();
-			this.z1 = new ZedGraph.ZedGraphControl();
+			this.zedGraph = new ZedGraph.ZedGraphControl();
 			this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
 			this.labelStatus = new System.Windows.Forms.Label();
 			this.pictureBoxStop = new System.Windows.Forms.PictureBox();
@@ -287,7 +287,7 @@ namespace PhotoStatistics
 			this.tabPage2.Controls.Add(this.buttonReparse1);
 			this.tabPage2.Controls.Add(this.comboBoxGraphType);
 			this.tabPage2.Controls.Add(this.label2);
-			this.tabPage2.Controls.Add(this.z1);
+			this.tabPage2.Controls.Add(this.zedGraph);
 			this.tabPage2.Location = new System.Drawing.Point(4, 22);
 			this.tabPage2.Name = "tabPage2";
 			this.tabPage2.Size = new System.Drawing.Size(398, 332);
@@ -346,40 +346,40 @@ namespace PhotoStatistics
 			this.label2.Text = "Field:";
 			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// z1
+			// zedGraph
 			// 
-			this.z1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.zedGraph.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.z1.IsEnableHPan = false;
-			this.z1.IsEnableVPan = false;
-			this.z1.IsEnableZoom = true;
-			this.z1.IsScrollY2 = false;
-			this.z1.IsShowContextMenu = true;
-			this.z1.IsShowHScrollBar = false;
-			this.z1.IsShowPointValues = false;
-			this.z1.IsShowVScrollBar = false;
-			this.z1.IsZoomOnMouseCenter = false;
-			this.z1.Location = new System.Drawing.Point(0, 40);
-			this.z1.Name = "z1";
-			this.z1.PanButtons = System.Windows.Forms.MouseButtons.XButton1;
-			this.z1.PanButtons2 = System.Windows.Forms.MouseButtons.Right;
-			this.z1.PanModifierKeys2 = System.Windows.Forms.Keys.None;
-			this.z1.PointDateFormat = "g";
-			this.z1.PointValueFormat = "G";
-			this.z1.ScrollMaxX = 0;
-			this.z1.ScrollMaxY = 0;
-			this.z1.ScrollMaxY2 = 0;
-			this.z1.ScrollMinX = 0;
-			this.z1.ScrollMinY = 0;
-			this.z1.ScrollMinY2 = 0;
-			this.z1.Size = new System.Drawing.Size(398, 254);
-			this.z1.TabIndex = 1;
-			this.z1.ZoomButtons = System.Windows.Forms.MouseButtons.Left;
-			this.z1.ZoomButtons2 = System.Windows.Forms.MouseButtons.None;
-			this.z1.ZoomModifierKeys = System.Windows.Forms.Keys.None;
-			this.z1.ZoomModifierKeys2 = System.Windows.Forms.Keys.None;
-			this.z1.ZoomStepFraction = 0.1;
+			this.zedGraph.IsEnableHPan = false;
+			this.zedGraph.IsEnableVPan = false;
+			this.zedGraph.IsEnableZoom = true;
+			this.zedGraph.IsScrollY2 = false;
+			this.zedGraph.IsShowContextMenu = true;
+			this.zedGraph.IsShowHScrollBar = false;
+			this.zedGraph.IsShowPointValues = false;
+			this.zedGraph.IsShowVScrollBar = false;
+			this.zedGraph.IsZoomOnMouseCenter = false;
+			this.zedGraph.Location = new System.Drawing.Point(0, 40);
+			this.zedGraph.Name = "zedGraph";
+			this.zedGraph.PanButtons = System.Windows.Forms.MouseButtons.XButton1;
+			this.zedGraph.PanButtons2 = System.Windows.Forms.MouseButtons.Right;
+			this.zedGraph.PanModifierKeys2 = System.Windows.Forms.Keys.None;
+			this.zedGraph.PointDateFormat = "g";
+			this.zedGraph.PointValueFormat = "G";
+			this.zedGraph.ScrollMaxX = 0;
+			this.zedGraph.ScrollMaxY = 0;
+			this.zedGraph.ScrollMaxY2 = 0;
+			this.zedGraph.ScrollMinX = 0;
+			this.zedGraph.ScrollMinY = 0;
+			this.zedGraph.ScrollMinY2 = 0;
+			this.zedGraph.Size = new System.Drawing.Size(398, 254);
+			this.zedGraph.TabIndex = 1;
+			this.zedGraph.ZoomButtons = System.Windows.Forms.MouseButtons.Left;
+			this.zedGraph.ZoomButtons2 = System.Windows.Forms.MouseButtons.None;
+			this.zedGraph.ZoomModifierKeys = System.Windows.Forms.Keys.None;
+			this.zedGraph.ZoomModifierKeys2 = System.Windows.Forms.Keys.None;
+			this.zedGraph.ZoomStepFraction = 0.1;
 			// 
 			// folderBrowserDialog
 			// 
@@ -602,25 +602,25 @@ namespace PhotoStatistics
         {
             zBar.Clear();
 
-            z1.Invalidate();
+            zedGraph.Invalidate();
         }
 
 		private void PrepareOutGraph(string s_type)
 		{
-			z1.IsShowPointValues = true;
+			zedGraph.IsShowPointValues = true;
 
-			z1.GraphPane.Title.Text = "";
-			z1.GraphPane.XAxis.Title.Text = "Images count";
-			z1.GraphPane.YAxis.Title.Text = "Shutter";
+			zedGraph.GraphPane.Title.Text = "";
+			zedGraph.GraphPane.XAxis.Title.Text = "Images count";
+			zedGraph.GraphPane.YAxis.Title.Text = "Shutter";
 
-			z1.GraphPane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
-			z1.GraphPane.XAxis.Type = z1.GraphPane.YAxis.Type = AxisType.Linear;
+			zedGraph.GraphPane.Chart.Fill = new Fill( Color.FromArgb(255, 255, 245), Color.FromArgb(255, 255, 190), 90F );
+			zedGraph.GraphPane.XAxis.Type = zedGraph.GraphPane.YAxis.Type = AxisType.Linear;
 			// Create bars (doesn't actually need to use the curve object)
-			z1.GraphPane.BarSettings.Base = BarBase.X;
+			zedGraph.GraphPane.BarSettings.Base = BarBase.X;
 			// make sure ticks between tags - first one belongs to palce in string
-			z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = false;
+			zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = false;
 			// show context menu
-			z1.IsShowContextMenu = true;
+			zedGraph.IsShowContextMenu = true;
 
             // clear and out graph - label for position item of series
             zBar.Clear();
@@ -630,9 +630,9 @@ namespace PhotoStatistics
 			{
 				case "Megapixel":
 				{
-					z1.GraphPane.Title.Text = "Image number of pixels";
-					z1.GraphPane.XAxis.Title.Text = "Megapixel";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					zedGraph.GraphPane.Title.Text = "Image number of pixels";
+					zedGraph.GraphPane.XAxis.Title.Text = "Megapixel";
+					zedGraph.GraphPane.YAxis.Title.Text = "Count";
                     zBar.Label.Text = "Megapixel";
 
 					// collect data here
@@ -658,21 +658,21 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
+					zedGraph.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					zedGraph.GraphPane.XAxis.Scale.MinGrace = 0.0;
 				}break;
 
 				case "ISO":
 				{
-					z1.GraphPane.Title.Text = "ISO";
-					z1.GraphPane.XAxis.Title.Text = "Count";
-					z1.GraphPane.YAxis.Title.Text = "ISO";
+					zedGraph.GraphPane.Title.Text = "ISO";
+					zedGraph.GraphPane.XAxis.Title.Text = "Count";
+					zedGraph.GraphPane.YAxis.Title.Text = "ISO";
                     zBar.Label.Text = "ISO";
 
 					// Horizontal bars: counts run along X and categories along Y, so px holds
 					// counts in this branch and the other text-axis branches.
-					z1.GraphPane.BarSettings.Base = BarBase.Y;
-					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
+					zedGraph.GraphPane.BarSettings.Base = BarBase.Y;
+					zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifISOSpeed);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -693,17 +693,17 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
-                    z1.GraphPane.YAxis.Type = AxisType.Text;
-                    z1.GraphPane.YAxis.Scale.TextLabels = pl;
-                    z1.GraphPane.XAxis.Type = AxisType.Linear;
+					zedGraph.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
+                    zedGraph.GraphPane.YAxis.Type = AxisType.Text;
+                    zedGraph.GraphPane.YAxis.Scale.TextLabels = pl;
+                    zedGraph.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Image size":
 				{
-					z1.GraphPane.Title.Text = "Image size";
-					z1.GraphPane.XAxis.Title.Text = "Size, Mb";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					zedGraph.GraphPane.Title.Text = "Image size";
+					zedGraph.GraphPane.XAxis.Title.Text = "Size, Mb";
+					zedGraph.GraphPane.YAxis.Title.Text = "Count";
                     zBar.Label.Text = "Image size";
 
 					// collect data here
@@ -728,19 +728,19 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
+					zedGraph.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					zedGraph.GraphPane.XAxis.Scale.MinGrace = 0.0;
 				}break;
 
 				case "Camera":
 				{
-					z1.GraphPane.Title.Text = "Camera model";
-					z1.GraphPane.XAxis.Title.Text = "Count";
-					z1.GraphPane.YAxis.Title.Text = "Camera";
+					zedGraph.GraphPane.Title.Text = "Camera model";
+					zedGraph.GraphPane.XAxis.Title.Text = "Count";
+					zedGraph.GraphPane.YAxis.Title.Text = "Camera";
                     zBar.Label.Text = "Camera";
 
-					z1.GraphPane.BarSettings.Base = BarBase.Y;
-					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
+					zedGraph.GraphPane.BarSettings.Base = BarBase.Y;
+					zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifModel);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -759,18 +759,18 @@ namespace PhotoStatistics
 							zBar.AddPoint(px[iLoop], py[iLoop]);
 						}
 					}
-					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
+					zedGraph.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
-					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.Scale.TextLabels = pl;
-                    z1.GraphPane.XAxis.Type = AxisType.Linear;
+					zedGraph.GraphPane.YAxis.Type = AxisType.Text;
+					zedGraph.GraphPane.YAxis.Scale.TextLabels = pl;
+                    zedGraph.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Aperture":
 				{
-					z1.GraphPane.Title.Text = "Aperture (F number)";
-					z1.GraphPane.XAxis.Title.Text = "F";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					zedGraph.GraphPane.Title.Text = "Aperture (F number)";
+					zedGraph.GraphPane.XAxis.Title.Text = "F";
+					zedGraph.GraphPane.YAxis.Title.Text = "Count";
                     zBar.Label.Text = "F";
 
 					// collect data here
@@ -794,20 +794,20 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
+					zedGraph.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					zedGraph.GraphPane.XAxis.Scale.MinGrace = 0.0;
 
 				}break;
 
 				case "Exposure":
 				{
-					z1.GraphPane.Title.Text = "Exposure";
-					z1.GraphPane.XAxis.Title.Text = "Count";
-					z1.GraphPane.YAxis.Title.Text = "Exposure";
+					zedGraph.GraphPane.Title.Text = "Exposure";
+					zedGraph.GraphPane.XAxis.Title.Text = "Count";
+					zedGraph.GraphPane.YAxis.Title.Text = "Exposure";
                     zBar.Label.Text = "Exposure";
 
-					z1.GraphPane.BarSettings.Base = BarBase.Y;
-					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
+					zedGraph.GraphPane.BarSettings.Base = BarBase.Y;
+					zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifExposureTime);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -822,25 +822,25 @@ namespace PhotoStatistics
 							double pxvalue = (double)(si.m_Data.m_nData1 / (double)si.m_Data.m_nData2);
 							py[iLoop] = 1 + iLoop;
 							px[iLoop] = si.m_nCount;
-							pl[iLoop] = Misc.ExifReader.FormatShutterAsString((int)si.m_Data.m_nData1, (int)si.m_Data.m_nData2);
+							pl[iLoop] = Misc.ExifReader.FormatShutterAsString(si.m_Data.m_nData1, si.m_Data.m_nData2);
 
 							zBar.AddPoint(px[iLoop], py[iLoop]);
 						}
 					}
 
-					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
+					zedGraph.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
-					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.Scale.TextLabels = pl;
-					z1.GraphPane.XAxis.Type = AxisType.Linear;
+					zedGraph.GraphPane.YAxis.Type = AxisType.Text;
+					zedGraph.GraphPane.YAxis.Scale.TextLabels = pl;
+					zedGraph.GraphPane.XAxis.Type = AxisType.Linear;
 
 				}break;
 
 				case "Focal length":
 				{
-					z1.GraphPane.Title.Text = "Focal length";
-					z1.GraphPane.XAxis.Title.Text = "Focal length, mm";
-					z1.GraphPane.YAxis.Title.Text = "Count";
+					zedGraph.GraphPane.Title.Text = "Focal length";
+					zedGraph.GraphPane.XAxis.Title.Text = "Focal length, mm";
+					zedGraph.GraphPane.YAxis.Title.Text = "Count";
                     zBar.Label.Text = "Focal";
 
 					// collect data here
@@ -862,23 +862,23 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
-					z1.GraphPane.XAxis.Scale.MinGrace = 0.0;
+					zedGraph.GraphPane.XAxis.Scale.Min = 0.0;		// the min X axis value
+					zedGraph.GraphPane.XAxis.Scale.MinGrace = 0.0;
 
 				}break;
 
 				case "Metering mode":
 				{
-					z1.GraphPane.Title.Text = "Metering mode";
-					z1.GraphPane.XAxis.Title.Text = "Count";
-					z1.GraphPane.YAxis.Title.Text = "Metering";
+					zedGraph.GraphPane.Title.Text = "Metering mode";
+					zedGraph.GraphPane.XAxis.Title.Text = "Count";
+					zedGraph.GraphPane.YAxis.Title.Text = "Metering";
                     zBar.Label.Text = "Metering";
 
 					string[] meteringModes = { "Unknown", "Average", "CenterWeightedAverage", "Spot", "MultiSpot", "Pattern", "Partial" };
 					string[] meteringStrings = meteringModes;
 
-					z1.GraphPane.BarSettings.Base = BarBase.Y;
-					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
+					zedGraph.GraphPane.BarSettings.Base = BarBase.Y;
+					zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifMeteringMode);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -907,25 +907,24 @@ namespace PhotoStatistics
 						}
 					}
 
-					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
+					zedGraph.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
-					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.Scale.TextLabels = pl;
-					z1.GraphPane.XAxis.Type = AxisType.Linear;
+					zedGraph.GraphPane.YAxis.Type = AxisType.Text;
+					zedGraph.GraphPane.YAxis.Scale.TextLabels = pl;
+					zedGraph.GraphPane.XAxis.Type = AxisType.Linear;
 				}break;
 
 				case "Flash used":
 				{
-					z1.GraphPane.Title.Text = "Flash used";
-					z1.GraphPane.XAxis.Title.Text = "Count";
-					z1.GraphPane.YAxis.Title.Text = "Flash";
+					zedGraph.GraphPane.Title.Text = "Flash used";
+					zedGraph.GraphPane.XAxis.Title.Text = "Count";
+					zedGraph.GraphPane.YAxis.Title.Text = "Flash";
                     zBar.Label.Text = "Flash";
 
 					string[] sflashes = { "Flash did not fire", "Flash fired" };
-					string[] smodes = sflashes;
 
-					z1.GraphPane.BarSettings.Base = BarBase.Y;
-					z1.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
+					zedGraph.GraphPane.BarSettings.Base = BarBase.Y;
+					zedGraph.GraphPane.YAxis.MajorTic.IsBetweenLabels = true;
                     ArrayList al = photoUtilsImpl.GetItemsArray(PropertyTagId.ExifFlash);
 					double[] px = new double[al.Count];
 					double[] py = new double[al.Count];
@@ -942,31 +941,31 @@ namespace PhotoStatistics
 
 							// Any flash code other than 0 or 1 is shown as "Flash did not fire",
 							// because out-of-range values fall back to index 0.
-							if (modeIndex < 0 || modeIndex >= smodes.Length)
+							if (modeIndex < 0 || modeIndex >= sflashes.Length)
 								modeIndex = 0;
 
 							px[iLoop] = si.m_nCount;
 							py[iLoop] = modeIndex;
-							pl[iLoop] = smodes[modeIndex];
+							pl[iLoop] = sflashes[modeIndex];
 
 							zBar.AddPoint(px[iLoop], py[iLoop]);
 						}
 					}
 
-					z1.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
+					zedGraph.GraphPane.YAxis.Scale.Min = 0.0;		// the min Y axis value
 
-					z1.GraphPane.YAxis.Type = AxisType.Text;
-					z1.GraphPane.YAxis.Scale.TextLabels = pl;
-					z1.GraphPane.XAxis.Type = AxisType.Linear;
+					zedGraph.GraphPane.YAxis.Type = AxisType.Text;
+					zedGraph.GraphPane.YAxis.Scale.TextLabels = pl;
+					zedGraph.GraphPane.XAxis.Type = AxisType.Linear;
 
 				}break;
 			}
 
 			// AxisChange recomputes the scales from the new points, and the axis minimums set
 			// above take effect here; it must run before Invalidate.
-			z1.AxisChange();
+			zedGraph.AxisChange();
 
-			z1.Invalidate();
+			zedGraph.Invalidate();
 		} // PrepareOutGraph
 
          private void openFolder()
@@ -1006,7 +1005,7 @@ namespace PhotoStatistics
 			buttonReparse_Click(sender, e);
 		}
 
-        private void processFolder(string sFolder, bool bRecurce)
+        private void processFolder(string sFolder, bool bRecurse)
         {
             ShowProgressBar(true);
             // Set here, on the UI thread, so a click that comes before the worker starts is
@@ -1020,7 +1019,7 @@ namespace PhotoStatistics
             ProcessFolderThreadDelegate pPfDel = new ProcessFolderThreadDelegate(processFolderThread);
             // Runs the scan asynchronously through the delegate so the UI stays responsive;
             // EndInvoke is never called, so processFolderThread reports its own errors.
-            pPfDel.BeginInvoke(sFolder, bRecurce, null, null);
+            pPfDel.BeginInvoke(sFolder, bRecurse, null, null);
 
         } // end processFolder
 
@@ -1062,7 +1061,7 @@ namespace PhotoStatistics
             photoUtilsImpl.GetFileStat(fName);
         }
 
-        private void processFolderThread(string sFolder, bool bRecurce)
+        private void processFolderThread(string sFolder, bool bRecurse)
         {
             m_fSearch.m_cParentForm = this;
             m_fSearch.m_fShowProgress = new FileSearchImpl.ShowProgressDelegate(ShowProgressPos);
@@ -1077,7 +1076,7 @@ namespace PhotoStatistics
 
             try
             {
-                m_fSearch.processFolderImpl(sFolder, aExt, bRecurce);
+                m_fSearch.processFolderImpl(sFolder, aExt, bRecurse);
             }
             catch (Exception ex)
             {
@@ -1127,7 +1126,7 @@ namespace PhotoStatistics
         private void buttonExportClpImg_Click(object sender, EventArgs e)
         {
             // cpy graph image to clipboard
-            System.Windows.Forms.Clipboard.SetDataObject(z1.GraphPane.GetImage(), true);
+            System.Windows.Forms.Clipboard.SetDataObject(zedGraph.GraphPane.GetImage(), true);
             MsgBox.ShowMessageBox(this, "Image was copied to clipboard", "Information");
 
         } // end buttonExportClpImg_Click
