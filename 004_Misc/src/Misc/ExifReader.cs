@@ -70,7 +70,7 @@ namespace Misc
 				m_nData2 = 1;
 				m_bIsStringData = true;
 				m_sData = sVal;
-				m_nTagID = (int)nTag;
+				m_nTagID = nTag;
 			}
 			public ExifField(int nData1, int nData2, int nTag)
 			{
@@ -78,7 +78,7 @@ namespace Misc
 				m_nData2 = nData2;
 				m_bIsStringData = false;
 				m_sData = "";
-				m_nTagID = (int)nTag;
+				m_nTagID = nTag;
 			}
 			public bool IsEqual( ExifField fld )
 			{

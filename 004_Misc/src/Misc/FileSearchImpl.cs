@@ -28,7 +28,7 @@ namespace Misc
 		/// Requires m_fProcessFunc to be set and, whenever a callback is set, m_cParentForm too.
 		/// Invoke blocks until the UI thread handles each update, so this runs off the UI thread.
 		/// </summary>
-		public void processFolderImpl(string sFolder, string[] sFSearchTempl, bool bRecurce)
+		public void processFolderImpl(string sFolder, string[] sFSearchTempl, bool bRecurse)
 		{
             string sCurPath = sFolder.TrimEnd('\\')+Path.DirectorySeparatorChar;
 
@@ -65,7 +65,7 @@ namespace Misc
 			}
 
 			// process subdirectory
-			if (bRecurce && m_bProcessing)
+			if (bRecurse && m_bProcessing)
 			{
 				string []sSubDirs = Directory.GetDirectories(sCurPath);
 				foreach(string subDir in sSubDirs)
